@@ -1,0 +1,31 @@
+using UnityEngine;
+
+/// <summary>
+/// Angles come from eulerAngles of the start and end transforms at call time.
+/// </summary>
+public class TweenRotationYZ : PC_MustUpdateField {
+
+	public Transform transform_to_rotate;
+	public Transform start;
+	public Transform end;
+
+	public override void UpdateField(float val) {
+		transform_to_rotate.EulerAnglesYZf(Mathf.Lerp(start.eulerAngles.x, end.eulerAngles.x, val));
+	}
+
+	public override void UpdateField(Vector2 val) {
+		transform_to_rotate.EulerAnglesYZ(Mathf.Lerp(start.eulerAngles.x, end.eulerAngles.x, val.x), Mathf.Lerp(start.eulerAngles.y, end.eulerAngles.y, val.y));
+	}
+
+	/// <summary>
+	/// The Vector3 overload uses the y and z angles, while the float and Vector2 overloads read the
+	/// x and y angles.
+	/// </summary>
+	public override void UpdateField(Vector3 val) {
+		transform_to_rotate.EulerAnglesYZ(Mathf.Lerp(start.eulerAngles.y, end.eulerAngles.y, val.y), Mathf.Lerp(start.eulerAngles.z, end.eulerAngles.z, val.z));
+	}
+
+	public void SetReference(Object obj) {
+		transform_to_rotate = (Transform)obj;
+	}
+}
