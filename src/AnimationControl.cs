@@ -154,7 +154,7 @@ public class AnimationControl : MonoBehaviour {
 		{
 			// A high fence hits the face while running or ducking; in any other state the
 			// character stumbles.
-			if (GetComponent<PlayerControlAnimated>().playerState == PlayerState.Run
+			if (GetComponent<PlayerControlAnimated>().playerState == PlayerState.idle
 				|| GetComponent<PlayerControlAnimated>().playerState == PlayerState.
 				toRunDown) 
 			{

@@ -17,7 +17,7 @@ public class HUDManagement : MonoBehaviour {
     }
 
     public void PlayButtonSound(int idx){
-		AudioHandler.PlaySound(Type_Audio.fxs,buttonSounds[idx]);
+		AudioHandler.PlaySound(Type_Audio.fxs,buttonSounds[idx], false);
 	}
 
 	public void StopSound(){

@@ -26,7 +26,7 @@ public class InitGUI : MonoBehaviour {
 			break;
 
 		case Type_Menu_To_Load.characters_collection:
-			AudioHandler.PlaySound(Type_Audio.fxs,hudmanagement.gameSettings.introClip);
+			AudioHandler.PlaySound(Type_Audio.fxs,hudmanagement.gameSettings.introClip, false);
 			// Settings are only applied once the intro clip has had time to finish, so music is
 			// not switched on over it.
 			hudmanagement.gameSettings.Invoke("Init",hudmanagement.gameSettings.introClip.length);

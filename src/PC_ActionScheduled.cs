@@ -5,13 +5,13 @@ public class PC_ActionScheduled : PC_Action {
 	public Type_ActionSchedule next_actions_schedule = Type_ActionSchedule.LaunchOnActionFinish;
 
 	/// <summary>
-	/// LaunchOnExecute starts successors before the action's own work, LaunchOnExecuteAfter right
+	/// LaunchOnExecuteBefore starts successors before the action's own work, LaunchOnExecuteAfter right
 	/// after it; LaunchOnActionFinish leaves the timing to the subclass.
 	/// </summary>
 	public override void ExecuteGenericActions(){
 
 		//Si debo ejecutar antes de la acción, lo hago
-		if (next_actions_schedule == Type_ActionSchedule.LaunchOnExecute) {
+		if (next_actions_schedule == Type_ActionSchedule.LaunchOnExecuteBefore) {
 			ExecuteNextActions ();
 		}
 		

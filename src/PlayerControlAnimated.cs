@@ -54,7 +54,7 @@ public class PlayerControlAnimated: MonoBehaviour {
 	/// precomputes the collider interpolation lines.
 	/// </summary>
 	public void initiate(){
-		if(this.transform.parent.transform.parent.GetComponent<game_control_full>().gameType==GameType.LOCAL){
+		if(this.transform.parent.transform.parent.GetComponent<game_control_full>().gameType==GameType.localPlayer_VS_localPlayer){
 			// Local two-player splits the screen, so only touches on the left half count for this
 			// player.
 			screenWidth = Screen.width/2;

@@ -11,7 +11,7 @@ public class ShaderTypeValues : PC_Action {
 		// Parallel arrays: type_property and values need an entry per property; ints truncate,
 		// e.g. 3.7 sets 3.
 		for (int i = 0; i < properties.Length; i++) {
-			if (type_property [i] == Type_Shader_Parameter.Type_Int) {
+			if (type_property [i] == Type_Shader_Parameter.int_number) {
 				rend.material.SetInt (properties[i], (int)values[i]);
 			} else {
 				rend.material.SetFloat (properties[i], values[i]);

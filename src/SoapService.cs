@@ -93,7 +93,7 @@ public class SoapService : MonoBehaviour {
 					// The stored times are cleared only when the server answers 400. On any other
 					// answer they stay and go up again on the next login.
 					if(CheckResultInt(true) == 400){
-						for(int i = 0; i < (int)Type_Game_Time.num_Items; i++){
+						for(int i = 0; i < (int)Type_Game_Time.number_Of_Types; i++){
 							Type_Game_Time item = (Type_Game_Time) i;
 							PlayerPrefs.SetInt(item.ToString(), 0);
 						}
@@ -440,10 +440,10 @@ public class SoapService : MonoBehaviour {
 	/// </summary>
 	public void CheckGameTimes(){
 		bool total = false;
-		// The upload sends exactly sixty values, so Type_Game_Time.num_Items must be at least 60
+		// The upload sends exactly sixty values, so Type_Game_Time.number_Of_Types must be at least 60
 		// or the indexes below go out of range.
-		int [] tempList = new int[(int)Type_Game_Time.num_Items];
-		for(int i = 0; i < (int)Type_Game_Time.num_Items; i++){
+		int [] tempList = new int[(int)Type_Game_Time.number_Of_Types];
+		for(int i = 0; i < (int)Type_Game_Time.number_Of_Types; i++){
 			Type_Game_Time item = (Type_Game_Time) i;
 
 			tempList[i] = PlayerPrefs.GetInt(item.ToString(), 0);

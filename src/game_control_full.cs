@@ -901,7 +901,7 @@ public class game_control_full : NetGameControl, I_SoapEvent
 		gameBoardLocalPlayer.GetComponent<game_control>().floor.GetComponent<floor_behaviour>().enabled = true;
 		gameBoardRemotePlayer.GetComponent<game_control>().floor.GetComponent<floor_behaviour>().enabled = true;
 		
-		if (GameOptions.camera_mode == Type_Camera.normal) {
+		if (GameOptions.camera_mode == Type_Camera.Normal) {
 			transform.FindChild("BG_Velocity").GetComponent<background_control>().enabled = true;
 		}
 		
@@ -945,7 +945,7 @@ public class game_control_full : NetGameControl, I_SoapEvent
 		menuHandler.GetComponent<MessagesController>().TurnOffMessages();
 		startGame = true;
 		Debug.LogWarning("Message off");
-		if (GameOptions.camera_mode == Type_Camera.normal && GameOptions.GetGameToLoad() == Type_Game_To_Load.velocity) {
+		if (GameOptions.camera_mode == Type_Camera.Normal && GameOptions.GetGameToLoad() == Type_Game_To_Load.velocity) {
 			transform.FindChild("Auxfloor1").GetComponent<floor_behaviour>().enabled = true;
 			transform.FindChild("Auxfloor2").GetComponent<floor_behaviour>().enabled = true;
 		}

@@ -126,7 +126,8 @@ public enum Type_Game_To_Load {
 public enum Type_Mode{
 	cpu,
 	versus_local,
-	versus_net
+	versus_net,
+	normal
 }
 
 public enum Type_Movement {
@@ -475,7 +476,8 @@ public enum Type_Net_Role{
 public enum Type_Net_Status{
 	waiting_data,
 	connecting_as_server,
-	connecting_as_client
+	connecting_as_client,
+	none
 }
 
 /// <summary>
@@ -671,4 +673,77 @@ namespace System.Collections.Generic {
 		BreadthFirst 
 	}
 
+}
+
+/// <summary>
+/// The owned-character counts are stored under each member's value as the key ("0" to "31"), and
+/// the web service sends them in this order. Colombia first, then the others in the order of their
+/// Spanish names, as PackUnlocker lists them.
+/// </summary>
+public enum Type_Character{
+	Colombia,
+	Alemania,
+	Argelia,
+	Argentina,
+	Australia,
+	Belgica,
+	Bosnia,
+	Brasil,
+	Camerun,
+	Chile,
+	Corea,
+	CostaDeMarfil,
+	CostaRica,
+	Croacia,
+	Ecuador,
+	Espana,
+	Usa,
+	Francia,
+	Ghana,
+	Grecia,
+	Holanda,
+	Honduras,
+	Inglaterra,
+	Iran,
+	Italia,
+	Japon,
+	Mexico,
+	Nigeria,
+	Portugal,
+	Rusia,
+	Suiza,
+	Uruguay,
+	num_Items
+}
+
+/// <summary>
+/// Pack1 is the store item "first_players_pack", Pack2 "second_players_pack".
+/// </summary>
+public enum Type_Pack{
+	Pack1,
+	Pack2
+}
+
+/// <summary>
+/// Each value is the index of its text in UserSettingsBehaviour.soapMessages. Server answers from
+/// 401 to LastResult+399 index the same array after subtracting 400; LastResult is the length of
+/// GameOptions' list of server messages.
+/// </summary>
+public enum SoapMessageType{
+	Connecting = 14,
+	RegisterCorrectCode = 15,
+	CodeRedeemCorrect = 18,
+	ChangeCodeCorrect = 21,
+	ChangeCodeConfirm = 22,
+	ChangeCodeNotExist = 23,
+	ChangeCodeConfirmed = 24,
+	NobodyAnswers = 25,
+	LastResult = 20
+}
+
+/// <summary>
+/// How the velocity board is seen: mirandoPared is the board looked at as a wall.
+/// </summary>
+public enum MyGameType{
+	mirandoPared
 }

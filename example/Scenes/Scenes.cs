@@ -1,0 +1,11 @@
+// The host's scene builders: each makes the objects, inspector values and prefabs that a scene's
+// scripts look up or are wired to. Art is a blank placeholder.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	/// <summary>Registers every scene under the name Application.LoadLevel gets.</summary>
+	public static void Register()
+	{
+	}
+}

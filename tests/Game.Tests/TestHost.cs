@@ -1,0 +1,35 @@
+// Starts the engine stand-in as the example does, in a fresh data folder, for each test.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class TestHost
+{
+	public static readonly List<string> Lines = new List<string>();
+
+	/// <summary>A fresh engine, data folder and output capture.</summary>
+	public static void Start()
+	{
+		string data = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+		Lines.Clear();
+		Host.Start(new Settings { DataPath = data });
+		EngineHost.Output = Lines.Add;
+	}
+
+	/// <summary>Loads a scene as the example does and lets it settle.</summary>
+	public static void Load(string scene)
+	{
+		EngineHost.LoadScene(scene);
+		EngineHost.Run(Host.SettleSeconds);
+	}
+
+	/// <summary>Input lines as a player types them.</summary>
+	public static void Input(params string[] lines)
+	{
+		foreach (string line in lines) Assert.Null(Host.Apply(line));
+	}
+}
