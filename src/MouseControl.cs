@@ -33,7 +33,7 @@ public class MouseControl : MonoBehaviour {
 		// Only the left button's press frame counts, hitting colliders in clickable_layer at any
 		// distance.
 		if (     Input.GetMouseButtonDown(0) && 
-				Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit_info,Mathf.Infinity, layer_mask) ){
+				Physics.Raycast(current_camera.ScreenPointToRay(Input.mousePosition), out hit_info,Mathf.Infinity, layer_mask) ){
 					SceneEventListeners.ColliderClickDetected (hit_info.collider);
 		}
 	}
