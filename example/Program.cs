@@ -113,9 +113,11 @@ public static class Host
 		EngineHost.PointerUp(to);
 	}
 
+	/// <summary>The active object with that name, or a copy made of the prefab with that name.</summary>
 	static GameObject Named(string name)
 	{
 		foreach (GameObject go in EngineHost.FindAll(name)) return go;
+		foreach (GameObject go in EngineHost.FindAll(name + "(Clone)")) return go;
 		return null;
 	}
 
@@ -141,9 +143,10 @@ public static class Host
 		var toggle = go.GetComponent<UnityEngine.UI.Toggle>();
 		if (button != null) { if (!button.interactable) return name + " is not interactable"; button.onClick.Invoke(); }
 		else if (toggle != null) { if (!toggle.interactable) return name + " is not interactable"; toggle.isOn = !toggle.isOn; }
-		else if (go.collider != null && Camera.main != null)
+		else if ((go.collider != null || (go.transform.parent != null && go.transform.parent.collider != null)) && Camera.main != null)
 		{
-			Vector2 at = ScreenPoint(Camera.main, EngineHost.ColliderCenter(go.collider));
+			Collider collider = go.collider != null ? go.collider : go.transform.parent.collider;
+			Vector2 at = ScreenPoint(Camera.main, EngineHost.ColliderCenter(collider));
 			EngineHost.PointerDown(at);
 			EngineHost.PointerUp(at);
 		}

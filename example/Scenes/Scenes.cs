@@ -7,5 +7,10 @@ public static partial class Scenes
 	/// <summary>Registers every scene under the name Application.LoadLevel gets.</summary>
 	public static void Register()
 	{
+		RegisterCharacters();
+		EngineHost.RegisterScene("main", BuildMain);
+		// CollectionAR, ScoreHandler.Quit and back_action go back to the menu under this name, after
+		// setting the menu InitGUI is to open: it is the same menu scene.
+		EngineHost.RegisterScene("main_menu", BuildMain);
 	}
 }

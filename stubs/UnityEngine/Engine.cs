@@ -37,7 +37,7 @@ namespace UnityEngine
 		{
 			if (!types.TryGetValue(name, out Type t))
 			{
-				t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name, false)).FirstOrDefault(x => x != null);
+				t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name, false) ?? a.GetType("UnityEngine." + name, false)).FirstOrDefault(x => x != null);
 				types[name] = t ?? throw new ArgumentException("no type named " + name);
 			}
 			return t;
@@ -87,7 +87,19 @@ namespace UnityEngine
 		static void Wake(Behaviour b)
 		{
 			if (!b.awoken) { b.awoken = true; Call(b, "Awake"); }
-			if (b.IsActiveAndEnabled && !b.destroyed) Call(b, "OnEnable");
+			if (b.IsActiveAndEnabled && !b.destroyed) Enable(b);
+		}
+
+		static void Enable(Behaviour b)
+		{
+			if (b is AudioSource source && source.playOnAwake) source.Play();
+			Call(b, "OnEnable");
+		}
+
+		static void Disable(Behaviour b)
+		{
+			if (b is AudioSource source) source.Stop();
+			Call(b, "OnDisable");
 		}
 
 		internal static List<Behaviour> ActiveBehaviours(GameObject go)
@@ -98,25 +110,26 @@ namespace UnityEngine
 		internal static void ActivationChanged(GameObject go, List<Behaviour> before)
 		{
 			if (!Live(go)) return;
+			EngineHost.ShowActive(go);
 			if (go.activeInHierarchy)
 			{
 				foreach (Behaviour b in go.GetComponentsInChildren<Behaviour>())
 					if (!before.Contains(b) && !b.destroyed)
 					{
 						if (!b.awoken) { b.awoken = true; Call(b, "Awake"); }
-						if (b.IsActiveAndEnabled) Call(b, "OnEnable");
+						if (b.IsActiveAndEnabled) Enable(b);
 					}
 			}
 			else
 			{
-				foreach (Behaviour b in before) { Call(b, "OnDisable"); StopCoroutines(b); }
+				foreach (Behaviour b in before) { Disable(b); StopCoroutines(b); }
 			}
 		}
 
 		internal static void EnabledChanged(Behaviour b)
 		{
 			if (b.owner == null || !Live(b.owner) || !b.owner.activeInHierarchy) return;
-			if (b.enabled) Wake(b); else Call(b, "OnDisable");
+			if (b.enabled) Wake(b); else Disable(b);
 		}
 
 		/// <summary>Ends a build: every object made while building wakes as a loaded scene wakes.</summary>
@@ -239,8 +252,9 @@ namespace UnityEngine
 			if (obj is GameObject go)
 			{
 				foreach (Transform child in go.transform.children.ToList()) DestroyNow(child.gameObject);
-				foreach (Component c in go.components.ToList()) DestroyNow(c);
+				foreach (Component c in go.components.Skip(1).ToList()) DestroyNow(c);
 				if (go.transform.parentTransform != null) go.transform.parentTransform.children.Remove(go.transform);
+				go.transform.destroyed = true;
 				go.destroyed = true;
 				objects.Remove(go);
 			}

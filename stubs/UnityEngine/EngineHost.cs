@@ -85,9 +85,18 @@ namespace UnityEngine
 		/// <summary>Sends a message by name to the object's behaviours, as the engine sends its own.</summary>
 		public static void SendMessage(GameObject target, string message, params object[] args) { Engine.Send(target, message, args); }
 
+		/// <summary>A UI object shown or hidden, with its text if it has one.</summary>
+		internal static void ShowActive(GameObject go)
+		{
+			if (!(go.transform is RectTransform)) return;
+			UI.Text text = go.GetComponent<UI.Text>();
+			Output((go.activeSelf ? "[show] " : "[hide] ") + go.name + (text != null && go.activeSelf && text.text != "" ? ": " + text.text : ""));
+		}
+
 		internal static void ShowText(Component shown, string text)
 		{
-			if (shown.gameObject != null && !shown.gameObject.isAsset) Output("[text] " + shown.gameObject.name + ": " + text);
+			GameObject go = shown.gameObject;
+			if (go != null && !go.isAsset && Engine.building == 0 && go.activeInHierarchy) Output("[text] " + go.name + ": " + text);
 		}
 	}
 }

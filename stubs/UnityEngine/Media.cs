@@ -153,6 +153,8 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
+		/// <summary>Plays whenever the source is enabled on an active object.</summary>
+		public bool playOnAwake;
 		[NonSerialized] float playingSince = -1f;
 		public bool isPlaying
 		{

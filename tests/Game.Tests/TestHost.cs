@@ -27,6 +27,24 @@ public static class TestHost
 		EngineHost.Run(Host.SettleSeconds);
 	}
 
+	/// <summary>The active scene object with that name (or a copy of the prefab with it), else null.</summary>
+	public static GameObject Find(string name)
+	{
+		foreach (GameObject go in EngineHost.FindAll(name)) return go;
+		foreach (GameObject go in EngineHost.FindAll(name + "(Clone)")) return go;
+		return null;
+	}
+
+	/// <summary>The scene object with that name, shown or hidden.</summary>
+	public static T Find<T>(string name)
+	{
+		foreach (GameObject go in EngineHost.SceneObjects) if (go.name == name) return go.GetComponent<T>();
+		throw new System.ArgumentException("no object named " + name);
+	}
+
+	/// <summary>Whether the output shows that line.</summary>
+	public static bool Shown(string line) { return Lines.Contains(line); }
+
 	/// <summary>Input lines as a player types them.</summary>
 	public static void Input(params string[] lines)
 	{
