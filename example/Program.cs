@@ -50,10 +50,15 @@ public static class Host
 {
 	public const float SettleSeconds = 0.5f;
 
+	static GameServer.WebService webService;
+
+	/// <summary>Without a web-service address setting, the web-service stand-in starts here on 127.0.0.1.</summary>
 	public static void Start(Settings settings)
 	{
 		EngineHost.Reset(settings.DataPath);
-		if (settings.WebServiceUrl != null) net_data.WS_url = settings.WebServiceUrl;
+		if (settings.WebServiceUrl == null && webService == null)
+			webService = GameServer.WebService.Start(System.IO.Path.Combine(AppContext.BaseDirectory, "GameServerData"));
+		net_data.WS_url = settings.WebServiceUrl ?? webService.Url;
 		Scenes.Register();
 	}
 
@@ -135,7 +140,7 @@ public static class Host
 		GameObject go = Named(name);
 		if (go == null)
 		{
-			EngineHost.PressGuiButton(name);
+			if (!EngineHost.PressGuiButton(name)) return "nothing named " + name + " is shown";
 			EngineHost.Frame();
 			return null;
 		}

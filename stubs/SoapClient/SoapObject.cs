@@ -1,26 +1,26 @@
 // Stand-in for the third-party SoapObject script: posts a SOAP 1.1 request for Service in namespace
-// ServiceNS to SoapUrl with HttpClient, the tree's children as the parameters in their order. When the
-// answer comes, or the timeout passes, the object's other components get the RequestCompleted message.
+// ServiceNS to SoapUrl through the engine's WWW, the tree's children as the parameters in their
+// order. When the answer comes, or the timeout passes, the object's other components get the
+// RequestCompleted message.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
-using System.Net.Http;
 using System.Security;
 using System.Text;
-using System.Threading.Tasks;
 using System.Xml.Linq;
 using UnityEngine;
 
 public class SoapObject : MonoBehaviour
 {
-	static readonly HttpClient client = new HttpClient();
 	public string SoapUrl = "";
 	/// <summary>Kept as set; the answer's first result element is what Results gives.</summary>
 	public string Details = "";
 	public string Service = "";
 	public string ServiceNS = "";
 
-	Task<string> call;
+	WWW call;
+	float deadline;
 	bool failed;
 	string result = "";
 
@@ -37,28 +37,17 @@ public class SoapObject : MonoBehaviour
 		foreach (SimpleTree<DictionaryEntry> child in parameters.Children)
 			body.Append("<" + child.Value.Key + ">" + SecurityElement.Escape(Convert.ToString(child.Value.Value)) + "</" + child.Value.Key + ">");
 		body.Append("</" + Service + "></soap:Body></soap:Envelope>");
-
-		var request = new HttpRequestMessage(HttpMethod.Post, SoapUrl) { Content = new StringContent(body.ToString(), Encoding.UTF8, "text/xml") };
-		request.Headers.Add("SOAPAction", "\"" + ServiceNS + Service + "\"");
-		var timeout = TimeSpan.FromSeconds(timeoutSeconds);
-		call = Task.Run(async () =>
-		{
-			using (var cancel = new System.Threading.CancellationTokenSource(timeout))
-			{
-				HttpResponseMessage response = await client.SendAsync(request, cancel.Token);
-				string text = await response.Content.ReadAsStringAsync();
-				if (!response.IsSuccessStatusCode) throw new HttpRequestException((int)response.StatusCode + " " + text);
-				return text;
-			}
-		});
+		var headers = new Dictionary<string, string> { { "Content-Type", "text/xml; charset=utf-8" }, { "SOAPAction", "\"" + ServiceNS + Service + "\"" } };
+		call = new WWW(SoapUrl, Encoding.UTF8.GetBytes(body.ToString()), headers);
+		deadline = Time.realtimeSinceStartup + timeoutSeconds;
 	}
 
 	void Update()
 	{
-		if (call == null || !call.IsCompleted) return;
-		failed = call.IsFaulted || call.IsCanceled;
-		result = failed ? "" : ResultOf(call.Result);
-		if (failed) Debug.LogWarning("SOAP " + Service + " failed: " + (call.Exception != null ? call.Exception.GetBaseException().Message : "timed out"));
+		if (call == null || (!call.isDone && Time.realtimeSinceStartup < deadline)) return;
+		failed = !call.isDone || call.error != null;
+		result = failed ? "" : ResultOf(call.text);
+		if (failed) Debug.LogWarning("SOAP " + Service + " failed: " + (call.isDone ? call.error : "timed out"));
 		call = null;
 		EngineHost.SendMessage(gameObject, "RequestCompleted");
 	}

@@ -320,6 +320,7 @@ namespace UnityEngine
 		// ---- one frame ----
 		internal static void Frame(float step)
 		{
+			if (WWW.Busy) System.Threading.Thread.Sleep((int)(step * 1000));
 			Time.Advance(step);
 			Input.BeginFrame();
 			List<Behaviour> all = SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Behaviour>()).ToList();

@@ -70,7 +70,13 @@ namespace UnityEngine
 		public static bool InputPending { get { return Input.pointerSteps.Count > 0 || Input.keyQueue.Count > 0; } }
 		public static void Key(KeyCode key) { Input.keyQueue.Enqueue(key); }
 		public static void SetAxis(string axis, float value) { Input.axes[axis] = value; }
-		public static void PressGuiButton(string caption) { GUI.pressed.Add(caption); }
+		/// <summary>Clicks the OnGUI button with that caption, if the last frame drew one.</summary>
+		public static bool PressGuiButton(string caption)
+		{
+			if (!GUI.buttonsLastFrame.Contains(caption)) return false;
+			GUI.pressed.Add(caption);
+			return true;
+		}
 
 		/// <summary>Active scene objects with that name.</summary>
 		public static IEnumerable<GameObject> FindAll(string name)

@@ -8,7 +8,7 @@ namespace UnityEngine
 	{
 		internal static readonly HashSet<string> pressed = new HashSet<string>();
 		static readonly Dictionary<string, string> labels = new Dictionary<string, string>();
-		internal static readonly HashSet<string> buttonsShown = new HashSet<string>();
+		internal static HashSet<string> buttonsShown = new HashSet<string>(), buttonsLastFrame = new HashSet<string>();
 
 		public static void Label(Rect position, string text)
 		{
@@ -22,8 +22,8 @@ namespace UnityEngine
 			return pressed.Remove(text);
 		}
 
-		internal static void EndFrame() { pressed.Clear(); }
-		internal static void Reset() { pressed.Clear(); labels.Clear(); buttonsShown.Clear(); }
+		internal static void EndFrame() { pressed.Clear(); buttonsLastFrame = buttonsShown; buttonsShown = new HashSet<string>(); }
+		internal static void Reset() { pressed.Clear(); labels.Clear(); buttonsShown.Clear(); buttonsLastFrame.Clear(); }
 	}
 
 	public enum TextAnchor { UpperLeft, MiddleCenter }

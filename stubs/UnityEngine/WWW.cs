@@ -13,17 +13,31 @@ namespace UnityEngine
 		volatile string failure;
 		byte[] bytes;
 
-		public WWW(string url)
+		static int inFlight;
+		/// <summary>While a request is in flight the host paces its frames to real time.</summary>
+		internal static bool Busy { get { return inFlight > 0; } }
+
+		public WWW(string url) : this(url, null, null) { }
+
+		/// <summary>A POST of postData with the given headers (a GET when postData is null).</summary>
+		public WWW(string url, byte[] postData, System.Collections.Generic.Dictionary<string, string> headers)
 		{
+			System.Threading.Interlocked.Increment(ref inFlight);
 			download = Task.Run(async () =>
 			{
 				try
 				{
-					HttpResponseMessage response = await client.GetAsync(url);
+					var request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
+					if (postData != null) request.Content = new ByteArrayContent(postData);
+					if (headers != null)
+						foreach (var h in headers)
+							if (!request.Headers.TryAddWithoutValidation(h.Key, h.Value) && request.Content != null) request.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
+					HttpResponseMessage response = await client.SendAsync(request);
 					if (!response.IsSuccessStatusCode) failure = (int)response.StatusCode + " " + response.ReasonPhrase;
 					return await response.Content.ReadAsByteArrayAsync();
 				}
 				catch (Exception e) { failure = e.Message; return new byte[0]; }
+				finally { System.Threading.Interlocked.Decrement(ref inFlight); }
 			});
 		}
 

@@ -42,6 +42,27 @@ public static class TestHost
 		throw new System.ArgumentException("no object named " + name);
 	}
 
+	static int accounts;
+
+	/// <summary>A nickname no test has used yet (the web-service stand-in lives as long as the test run).</summary>
+	public static string NewNick() { return "player" + (++accounts) + System.DateTime.UtcNow.Ticks % 100000; }
+
+	/// <summary>Opens the menu at its main panel, or at the welcome panel when it starts fresh.</summary>
+	public static void Menu(Type_Menu_To_Load menu)
+	{
+		GameOptions.SetMenuToShowOnInit(menu);
+		Load("main");
+	}
+
+	/// <summary>Registers and logs in through the menu's panels, as a player does.</summary>
+	public static void RegisterAndLogIn(string nick, string password = "secret123")
+	{
+		Menu(Type_Menu_To_Load.characters_collection);
+		Input("press Button_Start", "press Button_GoRegister", "type Input_User_Register " + nick, "type Input_Password_Register " + password,
+			"type Input_Email_Register " + nick + "@example.com", "press Button_Register", "wait 3",
+			"type Input_User_Login " + nick, "type Input_Password_Login " + password, "press Button_Login", "wait 2");
+	}
+
 	/// <summary>Whether the output shows that line.</summary>
 	public static bool Shown(string line) { return Lines.Contains(line); }
 
