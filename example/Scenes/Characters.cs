@@ -78,7 +78,7 @@ public static partial class Scenes
 	static void Ring(Transform root, out Transform rotator, out GameObject button, out GameObject[] icons, out GameObject[] big)
 	{
 		rotator = Ui.Object(root, "Rotator", Vector3.zero).transform;
-		button = EngineHost.Prefab("CharButton", go => go.AddComponent<BoxCollider>());
+		button = EngineHost.Prefab("CharButton", go => go.AddComponent<BoxCollider>().size = Vector3.one * 0.6f);
 		icons = Ui.Repeat(32, i => Blank("icon_" + CharacterPrefabs[i]));
 		big = Ui.Repeat(32, i => Blank("big_" + CharacterPrefabs[i]));
 	}
@@ -252,7 +252,7 @@ public static partial class Scenes
 		gk.backgrounds_GK = Ui.Repeat(3, i => (RectTransform)Ui.Panel(gk.containers[i].transform, "KeeperBackground" + i).transform);
 		gk.gk_Canvas = Ui.Repeat(3, i => gk.goalkeepers[i].gameObject.AddComponent<CanvasRenderer>());
 		gk.bg_Canvas = Ui.Repeat(3, i => gk.backgrounds_GK[i].gameObject.AddComponent<CanvasRenderer>());
-		gk.bubble_GK = Ui.Repeat(6, i => Ui.Panel(panel.transform, "Bubble" + i));
+		gk.bubble_GK = Ui.Repeat(6, i => Ui.Panel(panel.transform, "Bubble" + i, false));
 		for (int i = 0; i < 3; i++)
 		{
 			int keeper = i;

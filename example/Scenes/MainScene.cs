@@ -9,7 +9,7 @@ public static partial class Scenes
 {
 	static void BuildMain()
 	{
-		Ui.MainCamera(new Vector3(0f, 10f, -20f), Vector3.zero);
+		Ui.MainCamera(new Vector3(0f, 22f, -10f), Vector3.zero);
 		AudioSource music = Ui.Audio(null, "Music", "Music");
 		music.clip = Ui.Clip("menu_music", 60f);
 		music.loop = true;

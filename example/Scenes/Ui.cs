@@ -40,8 +40,19 @@ public static class Ui
 	public static Button Button(Transform parent, string name, Action onClick)
 	{
 		Button b = Panel(parent, name).AddComponent<Button>();
-		if (onClick != null) b.onClick.AddListener(() => onClick());
+		if (onClick != null) b.onClick.AddListener(Listener(onClick));
 		return b;
+	}
+
+	/// <summary>
+	/// A method of a component is wired as the inspector wires it (target and method), so that a copy
+	/// of a prefab calls its own copy of the component.
+	/// </summary>
+	static UnityEngine.Events.UnityAction Listener(Action onClick)
+	{
+		if (onClick.Target is UnityEngine.Object)
+			return (UnityEngine.Events.UnityAction)Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), onClick.Target, onClick.Method);
+		return () => onClick();
 	}
 
 	public static InputField Input(Transform parent, string name)

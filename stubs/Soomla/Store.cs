@@ -68,6 +68,15 @@ namespace Soomla.Store
 		public static Action OnSoomlaStoreInitialized = delegate { };
 		public static Action<PurchasableVirtualItem, string> OnItemPurchased = delegate { };
 		public static Action<bool> OnRestoreTransactionsFinished = delegate { };
+
+		/// <summary>For the tests: no handler and no balance, as in a new process.</summary>
+		internal static void Reset()
+		{
+			OnBillingNotSupported = OnBillingSupported = OnSoomlaStoreInitialized = delegate { };
+			OnItemPurchased = delegate { };
+			OnRestoreTransactionsFinished = delegate { };
+			StoreInventory.balances.Clear();
+		}
 	}
 
 	public static class StoreInfo
@@ -96,7 +105,7 @@ namespace Soomla.Store
 
 	public static class StoreInventory
 	{
-		static readonly Dictionary<string, int> balances = new Dictionary<string, int>();
+		internal static readonly Dictionary<string, int> balances = new Dictionary<string, int>();
 
 		/// <summary>No billing service: the purchase never completes.</summary>
 		public static void BuyItem(string itemId) { }
