@@ -21,17 +21,20 @@ public static partial class Scenes
 	/// <summary>Clip names and lengths every character model has.</summary>
 	static readonly string[] Clips = { "idle", "walk", "fast_idle", "fast_shoot", "goal", "fail", "special", "skill_start",
 		"skill_left_foot", "skill_right_foot", "skill_left_foot_far", "skill_right_foot_far", "skill_left_knee",
-		"skill_right_knee", "target_hit", "target_hit_v2", "special_shoot", "run", "run_jump", "run_fail", "run_down", "run_down_hit" };
+		"skill_right_knee", "target_hit", "target_hit_v2", "run", "run_jump", "run_fail", "run_down", "run_down_hit" };
 
-	/// <summary>Stats by build (big, normal, short, woman): agility, precision, technique, power, mental.</summary>
+	/// <summary>
+	/// Stats by build (big, normal, short, woman): agility, precision, technique, power, mental, each
+	/// from 1 to 3, as the games' level tables are indexed.
+	/// </summary>
 	static int[] Stats(string prefab)
 	{
 		switch (prefab.Substring(0, 3))
 		{
-			case "big": return new[] { 2, 3, 2, 5, 3 };
-			case "sht": return new[] { 5, 3, 4, 2, 3 };
-			case "wmn": return new[] { 4, 4, 4, 2, 4 };
-			default: return new[] { 3, 3, 3, 3, 3 };
+			case "big": return new[] { 1, 2, 1, 3, 2 };
+			case "sht": return new[] { 3, 2, 3, 1, 2 };
+			case "wmn": return new[] { 2, 3, 3, 1, 3 };
+			default: return new[] { 2, 2, 2, 2, 2 };
 		}
 	}
 
@@ -60,7 +63,7 @@ public static partial class Scenes
 		data.skillAnimationsPercentsHit = new[] { 0.5f, 0.5f, 0.5f, 0.5f, 0.5f, 0.5f };
 		data.target_game_hitting_anim = "target_hit"; data.target_game_hitting_anim_v2 = "target_hit_v2";
 		data.target_game_hitting_anim_percent_hit = 0.5f; data.target_game_hitting_anim_percent_hit_v2 = 0.5f;
-		data.special_shoot = "special_shoot";
+		data.special_shoot = go.name.StartsWith("big") ? "SuperShootFire" : go.name.StartsWith("sht") ? "SuperShootSonic" : go.name.StartsWith("wmn") ? "SuperShootMirage" : "SuperShootRandom";
 		data.run = "run"; data.runJump = "run_jump"; data.runFail = "run_fail"; data.runDown = "run_down"; data.runDownHIT = "run_down_hit";
 		data.sex = go.name.StartsWith("wmn") ? "female" : "male";
 		GameObject marker = Ui.Object(go.transform, "PlayerIndex", new Vector3(0f, 2.2f, 0f));

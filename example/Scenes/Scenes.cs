@@ -8,6 +8,9 @@ public static partial class Scenes
 	public static void Register()
 	{
 		RegisterCharacters();
+		RegisterKeepers();
+		RegisterSuperShots();
+		EngineHost.RegisterScene("GAME_FREEKICK", BuildFreeKick);
 		EngineHost.RegisterScene("main", BuildMain);
 		// CollectionAR, ScoreHandler.Quit and back_action go back to the menu under this name, after
 		// setting the menu InitGUI is to open: it is the same menu scene.

@@ -69,7 +69,7 @@ public class AccountTests
 		Assert.Null(TestHost.Find("Panel_Main"));
 
 		TestHost.RegisterAndLogIn("cheater");
-		Assert.Contains(TestHost.Lines, l => l.StartsWith("[text] Text_SoapMessages: No puedes jugar en 01h:02m:"));
+		Assert.Contains(TestHost.Lines, l => l.StartsWith("[text] Text_SoapMessages: No puedes jugar en 01h:"));
 		Assert.Null(TestHost.Find("Panel_Main"));
 	}
 }

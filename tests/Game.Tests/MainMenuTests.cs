@@ -104,4 +104,28 @@ public class MainMenuTests
 		TestHost.Input("key Escape");
 		Assert.True(EngineHost.QuitRequested);
 	}
+
+	[Fact]
+	public void PauseStopsTimeAndTheMenusReloadTheMainScene()
+	{
+		TestHost.Start();
+		GameOptions.SetGameMode(Type_Mode.cpu);
+		GameOptions.SetCameraMode(Type_Camera.Normal);
+		TestHost.Load("GAME_FREEKICK");
+		TestHost.Input("wait 6", "press Button_Pause");
+		Assert.Equal(0f, Time.timeScale);
+		Assert.NotNull(TestHost.Find("Panel_Pause"));
+		TestHost.Input("press Button_Resume");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Null(TestHost.Find("Panel_Pause"));
+
+		TestHost.Input("press Button_Pause", "press Button_SelectCharacter", "wait 0.5");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(TestHost.Shown("[scene] main"));
+		Assert.NotNull(TestHost.Find("CharSelector"));
+
+		TestHost.Load("GAME_FREEKICK");
+		TestHost.Input("key Escape");
+		Assert.True(TestHost.Shown("[scene] main_menu"));
+	}
 }

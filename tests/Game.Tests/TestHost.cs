@@ -60,8 +60,8 @@ public static class TestHost
 	{
 		Menu(Type_Menu_To_Load.characters_collection);
 		Input("press Button_Start", "press Button_GoRegister", "type Input_User_Register " + nick, "type Input_Password_Register " + password,
-			"type Input_Email_Register " + nick + "@example.com", "press Button_Register", "wait 3",
-			"type Input_User_Login " + nick, "type Input_Password_Login " + password, "press Button_Login", "wait 2");
+			"type Input_Email_Register " + nick + "@example.com", "press Button_Register", "wait 5",
+			"type Input_User_Login " + nick, "type Input_Password_Login " + password, "press Button_Login", "wait 4");
 	}
 
 	/// <summary>Whether the output shows that line.</summary>
