@@ -26,13 +26,15 @@ public static partial class Scenes
 	}
 
 	/// <summary>The 3x3 targets of the goal, rows up, centre, down and columns left, centre, right.</summary>
-	static void DefenseGizmos(NetGKGameControl control, Transform parent)
+	static Transform[][] DefenseGizmos(NetGKGameControl control, Transform parent)
 	{
 		float[] ys = { 2.0f, 1.2f, 0.4f };
 		Func<int, Transform[]> row = r => Ui.Repeat(3, c => Ui.Object(parent, "Gizmo" + r + c, new Vector3(-2.4f + 2.4f * c, ys[r], GoalZ)).transform);
-		control.defense_gizmos_up = row(0);
-		control.defense_gizmos_center = row(1);
-		control.defense_gizmos_down = row(2);
+		Transform[][] rows = { row(0), row(1), row(2) };
+		control.defense_gizmos_up = rows[0];
+		control.defense_gizmos_center = rows[1];
+		control.defense_gizmos_down = rows[2];
+		return rows;
 	}
 
 	/// <summary>The region the super shots aim at (tag ShootRegionProvider).</summary>
@@ -118,6 +120,12 @@ public static partial class Scenes
 					k.ball_catch_ps = catchPs;
 					gk = k;
 				}
+				GoalKeeperData data = root.AddComponent<GoalKeeperData>();
+				data.anim = anim;
+				data.idle_anim = "idle";
+				GameObject index = Ui.Object(body, "PlayerIndex", new Vector3(0f, 2.2f, GoalZ));
+				index.AddComponent<MeshRenderer>();
+				data.show_player_index_action = index.AddComponent<DelayAction>();
 				gk.gk_type = (Type_GoalKeeper)(lv - 1);
 				gk.probability_to_stop_center_and_down = 0.1f * lv;
 				gk.gk_to_look_to = body;
@@ -189,6 +197,59 @@ public static partial class Scenes
 		}));
 	}
 
+	/// <summary>
+	/// The scoring zone lies deep in the net, so that a keeper who reaches the ball on the goal line
+	/// stops it before it scores; the game zone is the field the ball may leave.
+	/// </summary>
+	static void Goal(Transform field, out BoxCollider goalZone, out BoxCollider gameZone, out BoxCollider crossbar, out BoxCollider boards)
+	{
+		goalZone = Box(field, "GoalZone", new Vector3(0f, 1.22f, GoalZ + 3f), new Vector3(7.32f, 2.44f, 2f), true);
+		gameZone = Box(field, "GameZone", new Vector3(0f, 8f, 6f), new Vector3(60f, 16f, 40f), true);
+		crossbar = Box(field, "Porteria", new Vector3(0f, 2.55f, GoalZ), new Vector3(7.6f, 0.2f, 0.2f), false);
+		crossbar.gameObject.AddComponent<Rebound_direction>().rebound_direction = Type_Rebound_Direction.back;
+		boards = Box(field, "Vallas", new Vector3(0f, 0.5f, GoalZ + 6f), new Vector3(40f, 1f, 0.3f), false);
+		boards.gameObject.AddComponent<Rebound_direction>().rebound_direction = Type_Rebound_Direction.back;
+	}
+
+	/// <summary>The ball at spot (in the rig) with its flight and triggers, and the shot control that aims it at the goal.</summary>
+	static shoot_control BallAndShot(Transform rig, Vector3 spot, NetGameControl control, Transform field, BoxCollider goalZone, BoxCollider gameZone,
+		BoxCollider crossbar, BoxCollider boards, Collider[] chars)
+	{
+		GameObject ball = Ui.Object(rig, "Ball", spot + new Vector3(0f, 0.2f, 0f));
+		ball.AddComponent<AudioSource>();
+		MG_ball_movement bm = ball.AddComponent<MG_ball_movement>();
+		bm.MG_controller = control;
+		bm.geometry_to_move = ball.transform;
+		bm.initial_position = Ui.Object(rig, "BallStart", spot + new Vector3(0f, 0.2f, 0f)).transform;
+		bm.rend = ball.AddComponent<MeshRenderer>();
+		SphereCollider ballCollider = ball.AddComponent<SphereCollider>();
+		ballCollider.radius = 0.2f;
+		ballCollider.isTrigger = true;
+		bm.ball_collider = ballCollider;
+		bm.ball_rotation_control = ball.AddComponent<RotateGeometry>();
+		bm.ball_rotation_control.geometry_to_rotate = Ui.Object(ball.transform, "BallMesh", ball.transform.position).transform;
+		bm.ball_rotation_control.min_max_speed_per_second = new Vector2(180f, 540f);
+		bm.goal_zone = goalZone; bm.game_zone = gameZone;
+		bm.porteria_collider = crossbar; bm.vallas_collider = boards;
+		bm.chars = chars;
+		bm.hide_curve = AnimationCurve.Linear(0f, 1f, 1f, 0f);
+		bm.goal_effect = Effect("GoalEffect"); bm.fail_effect = Effect("FailEffect");
+		bm.porteria_hit_fx = Effect("PostHit"); bm.vallas_hit_fx = Effect("BoardsHit"); bm.other_hit_fx = Effect("PlayerHit");
+		bm.effects_center = field;
+		bm.sound_kick = new[] { Ui.Clip("kick1"), Ui.Clip("kick2") };
+		bm.sound_rebound_obstacle = Ui.Clip("rebound"); bm.sound_goal = Ui.Clip("goal");
+
+		shoot_control shoot = ball.AddComponent<shoot_control>();
+		shoot.ball_control = bm;
+		shoot.initial_point = bm.initial_position;
+		shoot.compass = Ui.Object(rig, "Compass", spot + new Vector3(0f, 0.2f, 0f)).transform;
+		shoot.anchor_point = Ui.Object(null, "AnchorPoint", Vector3.zero).transform;
+		shoot.destiny_point = Ui.Object(null, "DestinyPoint", GoalCenter).transform;
+		shoot.initial_destiny_point = Ui.Object(field, "GoalCenter", GoalCenter).transform;
+		shoot.min_height_gizmo = Ui.Object(field, "MinHeight", new Vector3(0f, 0.3f, GoalZ)).transform;
+		return shoot;
+	}
+
 	static void BuildFreeKick()
 	{
 		Hud hud = GameHud("Freekick", "FREEKICKHELP");
@@ -217,13 +278,6 @@ public static partial class Scenes
 		mg.ss_face_show.ss_player_02 = Ui.Panel(hud.canvas.transform, "SuperShot_P2", false);
 
 		// The goal: the scoring zone behind the line, its frame, and the field the ball may leave.
-		BoxCollider goalZone = Box(field, "GoalZone", new Vector3(0f, 1.22f, GoalZ + 1.4f), new Vector3(7.32f, 2.44f, 2f), true);
-		BoxCollider gameZone = Box(field, "GameZone", new Vector3(0f, 8f, 6f), new Vector3(60f, 16f, 40f), true);
-		BoxCollider crossbar = Box(field, "Porteria", new Vector3(0f, 2.55f, GoalZ), new Vector3(7.6f, 0.2f, 0.2f), false);
-		crossbar.gameObject.AddComponent<Rebound_direction>().rebound_direction = Type_Rebound_Direction.back;
-		BoxCollider boards = Box(field, "Vallas", new Vector3(0f, 0.5f, GoalZ + 6f), new Vector3(40f, 1f, 0.3f), false);
-		boards.gameObject.AddComponent<Rebound_direction>().rebound_direction = Type_Rebound_Direction.back;
-
 		// The wall players that obstacles_handler places.
 		obstacles_handler obstacles = Ui.Object(null, "Obstacles", Vector3.zero).AddComponent<obstacles_handler>();
 		mg.obstacles_controller = obstacles;
@@ -249,39 +303,12 @@ public static partial class Scenes
 		mg.shooter_parent = Ui.Object(rig, "ShooterParent", new Vector3(-0.6f, 0f, -0.6f)).transform;
 		Camera camera = Ui.MainCamera(new Vector3(0f, 2.5f, -6f), GoalCenter);
 		camera.transform.parent = rig;
-		GameObject ball = Ui.Object(rig, "Ball", new Vector3(0f, 0.2f, 0f));
-		ball.AddComponent<AudioSource>();
-		MG_ball_movement bm = ball.AddComponent<MG_ball_movement>();
+		BoxCollider goalZone, gameZone, crossbar, boards;
+		Goal(field, out goalZone, out gameZone, out crossbar, out boards);
+		shoot_control shoot = BallAndShot(rig, Vector3.zero, mg, field, goalZone, gameZone, crossbar, boards,
+			new Collider[] { obstacles.obstacles[0].collider, obstacles.obstacles[1].collider, obstacles.obstacles[2].collider, crossbar, boards });
+		MG_ball_movement bm = (MG_ball_movement)shoot.ball_control;
 		mg.ball_controller = bm;
-		bm.MG_controller = mg;
-		bm.geometry_to_move = ball.transform;
-		bm.initial_position = Ui.Object(rig, "BallStart", new Vector3(0f, 0.2f, 0f)).transform;
-		bm.rend = ball.AddComponent<MeshRenderer>();
-		SphereCollider ballCollider = ball.AddComponent<SphereCollider>();
-		ballCollider.radius = 0.2f;
-		ballCollider.isTrigger = true;
-		bm.ball_collider = ballCollider;
-		bm.ball_rotation_control = ball.AddComponent<RotateGeometry>();
-		bm.ball_rotation_control.geometry_to_rotate = Ui.Object(ball.transform, "BallMesh", ball.transform.position).transform;
-		bm.ball_rotation_control.min_max_speed_per_second = new Vector2(180f, 540f);
-		bm.goal_zone = goalZone; bm.game_zone = gameZone;
-		bm.porteria_collider = crossbar; bm.vallas_collider = boards;
-		bm.chars = new Collider[] { obstacles.obstacles[0].collider, obstacles.obstacles[1].collider, obstacles.obstacles[2].collider, crossbar, boards };
-		bm.hide_curve = AnimationCurve.Linear(0f, 1f, 1f, 0f);
-		bm.goal_effect = Effect("GoalEffect"); bm.fail_effect = Effect("FailEffect");
-		bm.porteria_hit_fx = Effect("PostHit"); bm.vallas_hit_fx = Effect("BoardsHit"); bm.other_hit_fx = Effect("PlayerHit");
-		bm.effects_center = field;
-		bm.sound_kick = new[] { Ui.Clip("kick1"), Ui.Clip("kick2") };
-		bm.sound_rebound_obstacle = Ui.Clip("rebound"); bm.sound_goal = Ui.Clip("goal");
-
-		shoot_control shoot = ball.AddComponent<shoot_control>();
-		shoot.ball_control = bm;
-		shoot.initial_point = bm.initial_position;
-		shoot.compass = Ui.Object(rig, "Compass", new Vector3(0f, 0.2f, 0f)).transform;
-		shoot.anchor_point = Ui.Object(null, "AnchorPoint", Vector3.zero).transform;
-		shoot.destiny_point = Ui.Object(null, "DestinyPoint", GoalCenter).transform;
-		shoot.initial_destiny_point = Ui.Object(field, "GoalCenter", GoalCenter).transform;
-		shoot.min_height_gizmo = Ui.Object(field, "MinHeight", new Vector3(0f, 0.3f, GoalZ)).transform;
 
 		FlickInputControl input = controlObject.AddComponent<FlickInputControl>();
 		mg.input_control = input;

@@ -46,7 +46,7 @@ public class CharacterTests
 		TestHost.Input("press Button_GK3", "wait 1.2", "press Button_GK1", "wait 2");
 		Assert.Equal("GoalKeeperLevel3", GameOptions.GetGK1Name());
 		Assert.Equal("GoalKeeperLevel1", GameOptions.GetGK2Name());
-		Assert.Contains(TestHost.Lines, l => l.Contains("GAME_GOALKEEPER"));
+		Assert.True(TestHost.Shown("[scene] GAME_GOALKEEPER"));
 	}
 
 	[Fact]
