@@ -61,8 +61,9 @@ public class TrainingObstacleControl : MonoBehaviour {
 
 			main_go.transform.position = new_position;
 			
-			// Tests this component's own transform, not main_go, against the finish line.
-			if( transform.position.z >= gizmo_finish_position.position.z ){
+			// Tests this component's own transform, not main_go, against the finish line; hits
+			// push the obstacle towards -z, so it has passed the line once it is at or beyond it.
+			if( transform.position.z <= gizmo_finish_position.position.z ){
 				power_game_control.NotifyPlayerEnd( player_using_obstacle );
 
 			}

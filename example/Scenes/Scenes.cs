@@ -12,6 +12,7 @@ public static partial class Scenes
 		RegisterSuperShots();
 		EngineHost.RegisterScene("GAME_FREEKICK", BuildFreeKick);
 		EngineHost.RegisterScene("GAME_GOALKEEPER", BuildGoalkeeper);
+		EngineHost.RegisterScene("GAME_POWERSHOOTER", BuildPowerShooter);
 		EngineHost.RegisterScene("main", BuildMain);
 		// CollectionAR, ScoreHandler.Quit and back_action go back to the menu under this name, after
 		// setting the menu InitGUI is to open: it is the same menu scene.

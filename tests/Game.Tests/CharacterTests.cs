@@ -32,7 +32,7 @@ public class CharacterTests
 		TestHost.Input("press icon_nrm_portugal_01", "press Button_Select", "press icon_nrm_iran_01", "press Button_Select", "wait 2");
 		Assert.Equal("nrm_portugal_01", GameOptions.GetPlayer1Name());
 		Assert.Equal("nrm_iran_01", GameOptions.GetPlayer2Name());
-		Assert.Contains(TestHost.Lines, l => l.Contains("GAME_POWERSHOOTER"));
+		Assert.True(TestHost.Shown("[scene] GAME_POWERSHOOTER"));
 	}
 
 	[Fact]
