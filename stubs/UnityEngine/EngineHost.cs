@@ -10,7 +10,7 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		internal static readonly List<string> errors = new List<string>();
-		public static float FrameStep = 1f / 30f;
+		public static float FrameStep = 1f / 60f;
 		/// <summary>Where Debug.Log lines and shown texts go.</summary>
 		public static Action<string> Output = Console.WriteLine;
 		public static IReadOnlyList<string> Errors { get { return errors; } }

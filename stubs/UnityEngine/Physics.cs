@@ -90,6 +90,7 @@ namespace UnityEngine
 	{
 		public Vector3 center = Vector3.zero;
 		public float radius = 0.5f;
+		[NonSerialized] internal Vector3? lastCenter;
 		internal override Vector3 WorldCenter { get { return transform.TransformPoint(center); } }
 		internal float WorldRadius { get { Vector3 s = transform.lossyScale; return radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z))); } }
 
@@ -112,6 +113,7 @@ namespace UnityEngine
 	public static class Physics
 	{
 		public const int DefaultRaycastLayers = ~4;
+		const float TeleportDistance = 4f;
 		static readonly HashSet<Tuple<Collider, Collider>> touching = new HashSet<Tuple<Collider, Collider>>();
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
@@ -138,8 +140,27 @@ namespace UnityEngine
 		static bool Overlap(Collider a, Collider b)
 		{
 			if (a is BoxCollider ba && b is BoxCollider bb) return ba.Overlaps(bb);
-			if (a is SphereCollider sa) return Vector3.Distance(b.ClosestPoint(sa.WorldCenter), sa.WorldCenter) <= sa.WorldRadius;
-			if (b is SphereCollider sb) return Vector3.Distance(a.ClosestPoint(sb.WorldCenter), sb.WorldCenter) <= sb.WorldRadius;
+			if (a is SphereCollider sa) return Swept(sa, b);
+			if (b is SphereCollider sb) return Swept(sb, a);
+			return false;
+		}
+
+		/// <summary>
+		/// A sphere touches the other collider anywhere along its move since the last check, so that a
+		/// fast ball does not pass through a thin wall between two frames. A jump longer than
+		/// TeleportDistance is a teleport, not a move, and only its end counts.
+		/// </summary>
+		static bool Swept(SphereCollider s, Collider other)
+		{
+			Vector3 to = s.WorldCenter, from = s.lastCenter ?? to;
+			float r = s.WorldRadius, length = Vector3.Distance(from, to);
+			if (length > TeleportDistance) { from = to; length = 0f; }
+			int steps = Math.Max(1, (int)Math.Ceiling(length / Math.Max(r * 0.5f, 1e-3f)));
+			for (int i = 0; i <= steps; i++)
+			{
+				Vector3 c = Vector3.Lerp(from, to, (float)i / steps);
+				if (Vector3.Distance(other.ClosestPoint(c), c) <= r) return true;
+			}
 			return false;
 		}
 
@@ -168,6 +189,7 @@ namespace UnityEngine
 			}
 			touching.Clear();
 			touching.UnionWith(now);
+			foreach (SphereCollider s in all.OfType<SphereCollider>()) s.lastCenter = s.WorldCenter;
 		}
 		internal static void Reset() { touching.Clear(); }
 	}

@@ -56,7 +56,9 @@ public class FreeKickTests
 		{
 			float before = mg.score_handler.scores[0];
 			TestHost.Input(Shot, "wait 0.2");
-			bool catches = mg.goal_keeper.gameObject.activeSelf && mg.goal_keeper.catches_ball;
+			bool superShot = TestHost.Find("SuperShootFire") != null || TestHost.Find("SuperShootHover") != null || TestHost.Find("SuperShootMirage") != null
+				|| TestHost.Find("SuperShootPinPoint") != null || TestHost.Find("SuperShootSonic") != null;
+			bool catches = !superShot && mg.goal_keeper.gameObject.activeSelf && mg.goal_keeper.catches_ball;
 			TestHost.Input("wait 3");
 			if (catches) { saves++; Assert.Equal(before, mg.score_handler.scores[0]); }
 		}
