@@ -10,10 +10,12 @@ public static partial class Scenes
 		RegisterCharacters();
 		RegisterKeepers();
 		RegisterSuperShots();
+		RegisterSkillBalls();
 		EngineHost.RegisterScene("GAME_FREEKICK", BuildFreeKick);
 		EngineHost.RegisterScene("GAME_GOALKEEPER", BuildGoalkeeper);
 		EngineHost.RegisterScene("GAME_POWERSHOOTER", BuildPowerShooter);
 		EngineHost.RegisterScene("GAME_SHARPSHOOTER", BuildSharpShooter);
+		EngineHost.RegisterScene("GAME_SKILL", BuildSkill);
 		EngineHost.RegisterScene("main", BuildMain);
 		// CollectionAR, ScoreHandler.Quit and back_action go back to the menu under this name, after
 		// setting the menu InitGUI is to open: it is the same menu scene.
