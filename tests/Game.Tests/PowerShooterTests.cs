@@ -5,13 +5,7 @@ public class PowerShooterTests
 {
 	static PowerShooterGameControl Start(Type_Mode mode)
 	{
-		TestHost.Start();
-		UnityEngine.Random.seed = 2;
-		GameOptions.SetGameMode(mode);
-		GameOptions.SetCameraMode(Type_Camera.Normal);
-		GameOptions.SetPlayer1Name("nrm_portugal_01");
-		GameOptions.SetPlayer2Name("big_germany_01");
-		TestHost.Load("GAME_POWERSHOOTER");
+		TestHost.Game("GAME_POWERSHOOTER", mode, 2, "big_germany_01");
 		EngineHost.Run(6f);
 		return TestHost.Find<PowerShooterGameControl>("PowerShooterGameControl");
 	}

@@ -5,13 +5,7 @@ public class SharpShooterTests
 {
 	static SharpShooterGameControl Start(Type_Mode mode)
 	{
-		TestHost.Start();
-		UnityEngine.Random.seed = 2;
-		GameOptions.SetGameMode(mode);
-		GameOptions.SetCameraMode(Type_Camera.Normal);
-		GameOptions.SetPlayer1Name("nrm_portugal_01");
-		GameOptions.SetPlayer2Name("nrm_iran_01");
-		TestHost.Load("GAME_SHARPSHOOTER");
+		TestHost.Game("GAME_SHARPSHOOTER", mode, 2);
 		EngineHost.Run(6f);
 		return TestHost.Find<SharpShooterGameControl>("SharpShooterGameControl");
 	}

@@ -5,13 +5,7 @@ public class SkillTests
 {
 	static SkillGameController Start(Type_Mode mode)
 	{
-		TestHost.Start();
-		UnityEngine.Random.seed = 2;
-		GameOptions.SetGameMode(mode);
-		GameOptions.SetCameraMode(Type_Camera.Normal);
-		GameOptions.SetPlayer1Name("nrm_portugal_01");
-		GameOptions.SetPlayer2Name("nrm_iran_01");
-		TestHost.Load("GAME_SKILL");
+		TestHost.Game("GAME_SKILL", mode, 2);
 		return TestHost.Find<SkillGameController>("GameControl");
 	}
 

@@ -67,6 +67,18 @@ public static class TestHost
 	/// <summary>Whether the output shows that line.</summary>
 	public static bool Shown(string line) { return Lines.Contains(line); }
 
+	/// <summary>A game scene in 3D, loaded as the menu leaves it: game mode, players and a fixed seed.</summary>
+	public static void Game(string scene, Type_Mode mode, int seed, string player2 = "nrm_iran_01")
+	{
+		Start();
+		UnityEngine.Random.seed = seed;
+		GameOptions.SetGameMode(mode);
+		GameOptions.SetCameraMode(Type_Camera.Normal);
+		GameOptions.SetPlayer1Name("nrm_portugal_01");
+		GameOptions.SetPlayer2Name(player2);
+		Load(scene);
+	}
+
 	/// <summary>Input lines as a player types them.</summary>
 	public static void Input(params string[] lines)
 	{
