@@ -3,7 +3,9 @@ using UnityEngine;
 /// <summary>
 /// Sits on the character selector that HUDManagement.CreateCharSelPanel instantiates, and keeps
 /// the main menu's panels and canvases it is handed. For the keeper games the carousel hands over
-/// to GoalKeeper, which brings the main canvas back with the goalkeeper panel open.
+/// to GoalKeeper, which brings the main canvas back with the goalkeeper panel open; the
+/// selector's exchange button hands over to ExchangeFriend, which opens the exchange panel for
+/// the character picked.
 /// </summary>
 public class CharSelectorGUI : MonoBehaviour {
 
@@ -21,6 +23,13 @@ public class CharSelectorGUI : MonoBehaviour {
 		canvas_GUI = gui;
 		canvas_Loading = loading;
 		hudManagement = hud;
+	}
+
+	public void ExchangeFriend(){
+		canvas_GUI.gameObject.SetActive(true);
+		panel_Exchange_Friend.gameObject.SetActive(true);
+		hudManagement.userSettings.InitExchangeCodeFriend();
+		Destroy(gameObject);
 	}
 
 	public void GoalKeeper(){

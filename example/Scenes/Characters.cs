@@ -167,13 +167,16 @@ public static partial class Scenes
 		});
 	}
 
-	/// <summary>The collection of owned characters (chars_carrousel_collection) with its 3D and AR viewers.</summary>
-	static GameObject CollectionSelector(HUDManagement hud)
+	/// <summary>
+	/// The collection of owned characters (chars_carrousel_collection) with its 3D and AR viewers;
+	/// the exchange's copy also offers the picked character for an exchange.
+	/// </summary>
+	static GameObject CollectionSelector(bool exchange)
 	{
 		GameObject selector = null;
-		selector = EngineHost.Prefab("CollectionSelector", root =>
+		selector = EngineHost.Prefab(exchange ? "ExchangeSelector" : "CollectionSelector", root =>
 		{
-			root.AddComponent<CharSelectorGUI>();
+			CharSelectorGUI gui = root.AddComponent<CharSelectorGUI>();
 			chars_carrousel_collection c = root.AddComponent<chars_carrousel_collection>();
 			c.prefab_root = root;
 			c.previous_screen = MenuReturn();
@@ -195,6 +198,7 @@ public static partial class Scenes
 			c.button_AR = Ui.Object(root.transform, "AR", new Vector3(-8f, 5f, -6f));
 			c.button_AR.AddComponent<BoxCollider>();
 			Transform ui = Ui.Panel(root.transform, "CollectionCanvas").transform;
+			if (exchange) c.button_Exchange_Code = Ui.Button(ui, "Button_Exchange_Code", gui.ExchangeFriend).gameObject;
 			c.player1_name = Ui.Text(ui, "Collection_Name");
 			c.player1_country = Ui.Text(ui, "Collection_Country");
 			c.pentagon_p1 = Pentagon(root.transform, "Pentagon_P1", new Vector3(-6f, 8f, 0f));

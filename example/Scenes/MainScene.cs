@@ -99,7 +99,7 @@ public static partial class Scenes
 		// Main: the games, settings, exchange, codes, ranking, store and collection.
 		Ui.Button(main.transform, "Button_Play", Ui.Go(main, selectGame));
 		Ui.Button(main.transform, "Button_Config", Ui.Go(main, config));
-		Ui.Button(main.transform, "Button_Exchange", () => { Ui.Go(main, exchangeFriend)(); user.InitExchangeCodeFriend(); });
+		Ui.Button(main.transform, "Button_Exchange", () => { main.SetActive(false); hud.CreateCharSelPanel(2); });
 		Ui.Button(main.transform, "Button_Code", Ui.Go(main, exchangeCode));
 		Ui.Button(main.transform, "Button_Ranking", Ui.Go(main, rankingGames));
 		Ui.Button(main.transform, "Button_Store", Ui.Go(main, pack));
@@ -111,7 +111,7 @@ public static partial class Scenes
 		{
 			int game = i;
 			Ui.Button(selectGame.transform, "Button_" + games[i], () => { hud.SetGameType(game); Ui.Go(selectGame, rival)(); });
-			Ui.Button(rankingGames.transform, "Button_Ranking_" + games[i], () => { hud.SetGameType(game); Ui.Go(rankingGames, ranking)(); hud.ResetRankingType(); hud.RequestRanking(); });
+			Ui.Button(rankingGames.transform, "Button_Ranking_" + games[i], () => { hud.SetGameType(game); Ui.Go(rankingGames, ranking)(); hud.ResetRankingString(); hud.ResetRankingType(); hud.RequestRanking(); });
 		}
 		Ui.Button(selectGame.transform, "Button_SelectGame_Back", Ui.Go(selectGame, main));
 
@@ -181,7 +181,7 @@ public static partial class Scenes
 
 		LanguageTexts(gui.gameObject.AddComponent<LanguageController>(), new[] { welcome, logReg, register, login, main, selectGame, rankingGames, ranking, camera, config, rival, gk, pack });
 		BuildGoalkeeperPanel(gk, loading);
-		hud.charSelector_pf = new[] { CollectionSelector(hud), MatchSelector(), CollectionSelector(hud) };
+		hud.charSelector_pf = new[] { CollectionSelector(false), MatchSelector(), CollectionSelector(true) };
 
 		// Every menu button plays the button sound.
 		foreach (GameObject go in EngineHost.SceneObjects)

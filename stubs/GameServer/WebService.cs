@@ -2,7 +2,8 @@
 // game's ConnectionServer calls, in the reply formats that SoapService parses ("400" done, "0"
 // failed, 401 and up the message codes, a negative number a ban in seconds, "id/nick/fbflag",
 // "c0/c1/..."), computed from its own data kept in memory: users, their characters, codes, swaps,
-// play times, competitive rooms and results. Redeemable codes and bans come from its data folder.
+// play times, competitive rooms and results. Redeemable codes, bans and the results it ranks from its
+// start come from its data folder.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -60,6 +61,12 @@ namespace GameServer
 			WebService service = new WebService();
 			foreach (string[] row in Rows(Path.Combine(dataFolder, "codes.txt"))) service.redeemCodes[row[0]] = int.Parse(row[1]);
 			foreach (string[] row in Rows(Path.Combine(dataFolder, "bans.txt"))) service.bans[row[0]] = DateTime.UtcNow.AddSeconds(int.Parse(row[1]));
+			foreach (string[] row in Rows(Path.Combine(dataFolder, "ranking.txt")))
+			{
+				User player = service.users.FirstOrDefault(u => Same(u.Nick, row[0]));
+				if (player == null) service.users.Add(player = new User { Id = service.users.Count + 1, Nick = row[0], Email = row[0] + "@ranking" });
+				service.results.Add(Tuple.Create(int.Parse(row[1]), player.Id, int.Parse(row[2])));
+			}
 			service.Listen(port);
 			return service;
 		}

@@ -74,6 +74,11 @@ namespace UnityEngine.UI
 
 	public class InputField : Selectable
 	{
-		public string text = "";
+		string shown = "";
+		public string text
+		{
+			get { return shown; }
+			set { value = value ?? ""; if (value != shown) { shown = value; EngineHost.ShowText(this, value); } }
+		}
 	}
 }
