@@ -179,6 +179,15 @@ public static partial class Scenes
 		soomla.buttonSecondPack = Ui.Button(pack.transform, "Button_SecondPack", soomla.clickSecondPacket);
 		Ui.Button(pack.transform, "Button_Pack_Back", Ui.Go(pack, main));
 
+		// The local high-score tables that CountryConfig seeds on the first run.
+		GameObject country = new GameObject("CountryConfig");
+		country.AddComponent<CountryConfig>();
+		foreach (string game in new[] { "Velocity", "Skill", "Sharpshooter", "Powershooter", "Goalkeeper", "Freekick" })
+		{
+			GameObject table = Ui.Object(country.transform, "ClassicNameInput_" + game, Vector3.zero);
+			table.AddComponent<Generic_ScoreOperations>().sceneStats_cs = table.AddComponent<Generic_SceneStats>();
+		}
+
 		LanguageTexts(gui.gameObject.AddComponent<LanguageController>(), new[] { welcome, logReg, register, login, main, selectGame, rankingGames, ranking, camera, config, rival, gk, pack });
 		BuildGoalkeeperPanel(gk, loading);
 		hud.charSelector_pf = new[] { CollectionSelector(false), MatchSelector(), CollectionSelector(true) };

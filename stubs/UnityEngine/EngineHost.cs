@@ -91,12 +91,14 @@ namespace UnityEngine
 		/// <summary>Sends a message by name to the object's behaviours, as the engine sends its own.</summary>
 		public static void SendMessage(GameObject target, string message, params object[] args) { Engine.Send(target, message, args); }
 
-		/// <summary>A UI object shown or hidden, with its text if it has one.</summary>
+		/// <summary>A UI object shown or hidden; once shown, the texts it shows.</summary>
 		internal static void ShowActive(GameObject go)
 		{
 			if (!(go.transform is RectTransform)) return;
-			UI.Text text = go.GetComponent<UI.Text>();
-			Output((go.activeSelf ? "[show] " : "[hide] ") + go.name + (text != null && go.activeSelf && text.text != "" ? ": " + text.text : ""));
+			Output((go.activeSelf ? "[show] " : "[hide] ") + go.name);
+			if (go.activeInHierarchy)
+				foreach (UI.Text text in go.GetComponentsInChildren<UI.Text>())
+					if (text.text != "") Output("[text] " + text.gameObject.name + ": " + text.text);
 		}
 
 		internal static void ShowText(Component shown, string text)

@@ -91,8 +91,8 @@ public class MainMenuTests
 		GameOptions.SetMenuToShowOnInit(Type_Menu_To_Load.characters_collection);
 		TestHost.Load("main");
 		TestHost.Input("press Button_Start", "press Button_GoLogin", "type Input_User_Login 9lives", "type Input_Password_Login short", "press Button_Login");
-		Assert.True(TestHost.Shown("[show] Error_User_Login: Invalid nickname or email"));
-		Assert.True(TestHost.Shown("[show] Error_Password_Login: Invalid password"));
+		Assert.True(TestHost.Shown("[text] Error_User_Login: Invalid nickname or email"));
+		Assert.True(TestHost.Shown("[text] Error_Password_Login: Invalid password"));
 		Assert.False(TestHost.Shown("[show] Panel_SoapMessages"));
 	}
 

@@ -10,7 +10,7 @@ public class StarterTests
 		GameOptions.SetGameMode(Type_Mode.cpu);
 		GameOptions.SetCameraMode(Type_Camera.Normal);
 		TestHost.Load("GAME_FREEKICK");
-		Assert.True(TestHost.Shown("[show] Message_Starting: Ready..."));
+		Assert.True(TestHost.Shown("[text] Message_Starting: Ready..."));
 	}
 
 	[Fact]
@@ -21,9 +21,9 @@ public class StarterTests
 		GameOptions.SetCameraMode(Type_Camera.AR);
 		TestHost.Load("GAME_FREEKICK");
 		TestHost.Input("wait 3");
-		Assert.False(TestHost.Shown("[show] Message_Starting: Ready..."));
+		Assert.False(TestHost.Shown("[text] Message_Starting: Ready..."));
 		TestHost.Input("marker found");
-		Assert.True(TestHost.Shown("[show] Message_Starting: Ready..."));
+		Assert.True(TestHost.Shown("[text] Message_Starting: Ready..."));
 		GameOptions.SetCameraMode(Type_Camera.Normal);
 	}
 }

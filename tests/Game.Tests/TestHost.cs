@@ -68,9 +68,9 @@ public static class TestHost
 	public static bool Shown(string line) { return Lines.Contains(line); }
 
 	/// <summary>A game scene in 3D, loaded as the menu leaves it: game mode, players and a fixed seed.</summary>
-	public static void Game(string scene, Type_Mode mode, int seed, string player2 = "nrm_iran_01")
+	public static void Game(string scene, Type_Mode mode, int seed, string player2 = "nrm_iran_01", bool fresh = true)
 	{
-		Start();
+		if (fresh) Start();
 		UnityEngine.Random.seed = seed;
 		GameOptions.SetGameMode(mode);
 		GameOptions.SetCameraMode(Type_Camera.Normal);
