@@ -34,6 +34,8 @@ public class Settings
 {
 	public string DataPath;
 	public string WebServiceUrl;
+	/// <summary>The HTTP proxy that lookups of other hosts go through; without it, the geo-lookup stand-in.</summary>
+	public string Proxy;
 
 	public static Settings FromEnvironment()
 	{
@@ -41,6 +43,7 @@ public class Settings
 		{
 			DataPath = Environment.GetEnvironmentVariable("GAME_DATA_DIR") ?? System.IO.Path.Combine(Environment.CurrentDirectory, ".game-data"),
 			WebServiceUrl = Environment.GetEnvironmentVariable("GAME_WS_URL"),
+			Proxy = Environment.GetEnvironmentVariable("HTTP_PROXY"),
 		};
 	}
 }
@@ -51,14 +54,26 @@ public static class Host
 	public const float SettleSeconds = 0.5f;
 
 	static GameServer.WebService webService;
+	static GameServer.GeoLookup geoLookup;
 
-	/// <summary>Without a web-service address setting, the web-service stand-in starts here on 127.0.0.1.</summary>
+	/// <summary>Where the country-branding files are served (CountryConfig.serverPath).</summary>
+	public static string CountryServer { get { return geoLookup.Address; } }
+
+	/// <summary>
+	/// Without a web-service address setting, the web-service stand-in starts here on 127.0.0.1; the
+	/// geo-lookup stand-in serves the country files and, without a proxy setting, is the proxy.
+	/// </summary>
 	public static void Start(Settings settings)
 	{
 		EngineHost.Reset(settings.DataPath);
 		if (settings.WebServiceUrl == null && webService == null)
 			webService = GameServer.WebService.Start(System.IO.Path.Combine(AppContext.BaseDirectory, "GameServerData"));
 		net_data.WS_url = settings.WebServiceUrl ?? webService.Url;
+		if (geoLookup == null)
+		{
+			geoLookup = GameServer.GeoLookup.Start(System.IO.Path.Combine(AppContext.BaseDirectory, "GameServerData"));
+			System.Net.Http.HttpClient.DefaultProxy = new System.Net.WebProxy(settings.Proxy ?? geoLookup.Address) { BypassProxyOnLocal = true };
+		}
 		Scenes.Register();
 	}
 
@@ -90,6 +105,12 @@ public static class Host
 					break;
 				case "marker":
 					Marker(w[1] == "found");
+					break;
+				case "send":
+					GameObject receiver = Named(w[1]);
+					if (receiver == null) return "nothing named " + w[1];
+					int number;
+					EngineHost.SendMessage(receiver, w[2], w.Length < 4 ? new object[0] : new object[] { int.TryParse(w[3], out number) ? (object)number : w[3] });
 					break;
 				case "wait":
 					EngineHost.Run(Number(w[1]));

@@ -179,9 +179,13 @@ public static partial class Scenes
 		soomla.buttonSecondPack = Ui.Button(pack.transform, "Button_SecondPack", soomla.clickSecondPacket);
 		Ui.Button(pack.transform, "Button_Pack_Back", Ui.Go(pack, main));
 
-		// The local high-score tables that CountryConfig seeds on the first run.
+		// The local high-score tables that CountryConfig seeds on the first run; the country branding
+		// comes from the geo-lookup stand-in, with its progress on the loader's TextDown.
 		GameObject country = new GameObject("CountryConfig");
-		country.AddComponent<CountryConfig>();
+		CountryConfig countryConfig = country.AddComponent<CountryConfig>();
+		countryConfig.serverPath = Host.CountryServer;
+		countryConfig.go_menuLoadingCountryData = Ui.Panel(gui.transform, "MenuLoadingCountryData");
+		Ui.Text(countryConfig.go_menuLoadingCountryData.transform, "TextDown");
 		foreach (string game in new[] { "Velocity", "Skill", "Sharpshooter", "Powershooter", "Goalkeeper", "Freekick" })
 		{
 			GameObject table = Ui.Object(country.transform, "ClassicNameInput_" + game, Vector3.zero);
