@@ -122,6 +122,19 @@ public static partial class Scenes
 	}
 
 	/// <summary>Starts the scene's game controller, and stands in the AR marker the controller waits for in AR mode.</summary>
+	/// <summary>The game_control_full of the skill and velocity scenes, wired to the HUD.</summary>
+	static game_control_full GameControlFull(GameObject control, Hud hud)
+	{
+		game_control_full full = control.AddComponent<game_control_full>();
+		full.soap_Service_Script = hud.soap;
+		full.menuHandler = hud.messages.gameObject;
+		full.scoreHandler = hud.score.gameObject;
+		full.panel_SoapMessages = hud.soapPanel;
+		full.text_SoapMessages = hud.soapText;
+		full.button_Pause = hud.pauseButton;
+		return full;
+	}
+
 	static void Starter(NetGameControl control)
 	{
 		GameObject marker = new GameObject("ImageTarget");

@@ -38,13 +38,7 @@ public static partial class Scenes
 		GameObject control = new GameObject("GameControl");
 		control.AddComponent<NetworkView>();
 		SkillGameController skill = control.AddComponent<SkillGameController>();
-		game_control_full full = control.AddComponent<game_control_full>();
-		full.soap_Service_Script = hud.soap;
-		full.menuHandler = hud.messages.gameObject;
-		full.scoreHandler = hud.score.gameObject;
-		full.panel_SoapMessages = hud.soapPanel;
-		full.text_SoapMessages = hud.soapText;
-		full.button_Pause = hud.pauseButton;
+		game_control_full full = GameControlFull(control, hud);
 		skill.score_handler = hud.score;
 		skill.messages_controller = hud.messages;
 		skill.button_Pause = hud.pauseButton;
