@@ -1,5 +1,6 @@
 // The host's part of the engine: loads the scene named on the command line, reads one input line at a
-// time from standard input, steps fixed frames and prints what the game logs and shows.
+// time from standard input, steps fixed frames and prints what the game logs and shows. While the
+// game is online (hosting, joining or connected) it keeps running between input lines, in real time.
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -18,9 +19,17 @@ public static class Program
 		if (!EngineHost.HasScene(scene)) { Console.Error.WriteLine("unknown scene " + scene); return 2; }
 		EngineHost.LoadScene(scene);
 		EngineHost.Run(Host.SettleSeconds);
-		string line;
-		while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null)
+		var lines = new System.Collections.Concurrent.BlockingCollection<string>();
+		new System.Threading.Thread(() => { string read; while ((read = Console.ReadLine()) != null) lines.Add(read); lines.CompleteAdding(); }) { IsBackground = true }.Start();
+		while (!EngineHost.QuitRequested)
 		{
+			string line;
+			if (!lines.TryTake(out line, EngineHost.Online ? 0 : System.Threading.Timeout.Infinite))
+			{
+				if (lines.IsCompleted) break;
+				if (EngineHost.Online) EngineHost.Frame();
+				continue;
+			}
 			string error = Host.Apply(line);
 			if (error != null) Console.WriteLine("? " + error);
 		}
@@ -34,6 +43,12 @@ public class Settings
 {
 	public string DataPath;
 	public string WebServiceUrl;
+	/// <summary>The master server's address (host:port); without it, the master-server stand-in.</summary>
+	public string MasterServer;
+	/// <summary>The port a game listens on when it hosts a network match (0: any free one); without it, net_data's.</summary>
+	public int? NetPort;
+	/// <summary>How many times faster than real time the game runs while it waits on the network (1 unless set).</summary>
+	public float TimeScale = 1f;
 	/// <summary>The HTTP proxy that lookups of other hosts go through; without it, the geo-lookup stand-in.</summary>
 	public string Proxy;
 
@@ -44,6 +59,9 @@ public class Settings
 			DataPath = Environment.GetEnvironmentVariable("GAME_DATA_DIR") ?? System.IO.Path.Combine(Environment.CurrentDirectory, ".game-data"),
 			WebServiceUrl = Environment.GetEnvironmentVariable("GAME_WS_URL"),
 			Proxy = Environment.GetEnvironmentVariable("HTTP_PROXY"),
+			TimeScale = float.Parse(Environment.GetEnvironmentVariable("GAME_TIME_SCALE") ?? "1", CultureInfo.InvariantCulture),
+			MasterServer = Environment.GetEnvironmentVariable("GAME_MASTER_SERVER"),
+			NetPort = Environment.GetEnvironmentVariable("GAME_NET_PORT") == null ? (int?)null : int.Parse(Environment.GetEnvironmentVariable("GAME_NET_PORT")),
 		};
 	}
 }
@@ -55,20 +73,35 @@ public static class Host
 
 	static GameServer.WebService webService;
 	static GameServer.GeoLookup geoLookup;
+	static GameServer.MasterServer masterServer;
+	static readonly int hostPort = net_data.my_net_port;
 
 	/// <summary>Where the country-branding files are served (CountryConfig.serverPath).</summary>
 	public static string CountryServer { get { return geoLookup.Address; } }
 
 	/// <summary>
 	/// Without a web-service address setting, the web-service stand-in starts here on 127.0.0.1; the
-	/// geo-lookup stand-in serves the country files and, without a proxy setting, is the proxy.
+	/// geo-lookup stand-in serves the country files and, without a proxy setting, is the proxy; without
+	/// a master-server setting the master-server stand-in starts here.
 	/// </summary>
 	public static void Start(Settings settings)
 	{
 		EngineHost.Reset(settings.DataPath);
+		EngineHost.TimeScale = settings.TimeScale;
 		if (settings.WebServiceUrl == null && webService == null)
 			webService = GameServer.WebService.Start(System.IO.Path.Combine(AppContext.BaseDirectory, "GameServerData"));
 		net_data.WS_url = settings.WebServiceUrl ?? webService.Url;
+		if (settings.MasterServer == null && masterServer == null)
+		{
+			masterServer = GameServer.MasterServer.Start();
+			// What a second player's process needs to meet this one.
+			Console.Error.WriteLine("GAME_MASTER_SERVER=127.0.0.1:" + masterServer.Port + " GAME_WS_URL=" + (settings.WebServiceUrl ?? webService.Url));
+		}
+		string[] master = (settings.MasterServer ?? "127.0.0.1:" + masterServer.Port).Split(':');
+		// The engine's master server and the game's master server and facilitator all answer on this machine.
+		net_data.MS_ipAddress = net_data.NF_ipAddress = MasterServer.ipAddress = master[0];
+		net_data.MS_port = MasterServer.port = int.Parse(master[1]);
+		net_data.my_net_port = settings.NetPort ?? hostPort;
 		if (geoLookup == null)
 		{
 			geoLookup = GameServer.GeoLookup.Start(System.IO.Path.Combine(AppContext.BaseDirectory, "GameServerData"));

@@ -559,6 +559,12 @@ public class MGControl : NetGKGameControl, I_SoapEvent
 
     public override void NotifySuperShootPerformed(float seconds_to_hit)
     {
+        // A super shot ends the turn's wait as a plain shot does, so the AFK timer stops here too.
+        if (type_mode == Type_Mode.versus_net)
+        {
+            CancelInvoke("AfkPlayer");
+            timeOutTimer.StopAgain();
+        }
         Invoke("SuperShootHitted", seconds_to_hit);
     }
 

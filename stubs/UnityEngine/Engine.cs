@@ -320,9 +320,10 @@ namespace UnityEngine
 		// ---- one frame ----
 		internal static void Frame(float step)
 		{
-			if (WWW.Busy) System.Threading.Thread.Sleep((int)(step * 1000));
+			if (WWW.Busy || Network.Busy) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(WWW.Busy ? step : step / EngineHost.TimeScale));
 			Time.Advance(step);
 			Input.BeginFrame();
+			Network.Poll();
 			List<Behaviour> all = SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Behaviour>()).ToList();
 			foreach (Behaviour b in all)
 				if (!b.started && b.awoken && b.IsActiveAndEnabled) { b.started = true; Call(b, "Start"); }

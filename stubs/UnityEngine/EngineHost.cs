@@ -19,6 +19,7 @@ namespace UnityEngine
 		/// <summary>Clears the engine: no scene, no objects, time and input back to zero.</summary>
 		public static void Reset(string dataPath)
 		{
+			Network.Reset();
 			foreach (GameObject go in Engine.objects.ToList()) go.destroyed = true;
 			Engine.Reset(); Time.Reset(); Input.Reset(); GUI.Reset(); Physics.Reset();
 			Resources.assets.Clear(); scenes.Clear(); errors.Clear(); Application.logCallbacks.Clear();
@@ -61,6 +62,10 @@ namespace UnityEngine
 		}
 
 		public static void Frame() { Engine.Frame(FrameStep); }
+		/// <summary>While a request is in progress, frames are paced to real time; while online, to real time times this.</summary>
+		public static float TimeScale = 1f;
+		/// <summary>Hosting, joining or connected: the game runs on without input.</summary>
+		public static bool Online { get { return Network.Busy; } }
 		public static void Run(float seconds) { for (float t = 0f; t < seconds - 1e-4f; t += FrameStep) Frame(); }
 
 		// ---- input: each pointer step takes one frame ----

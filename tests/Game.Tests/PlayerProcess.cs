@@ -25,6 +25,8 @@ public sealed class PlayerProcess : IDisposable
 			WorkingDirectory = AppContext.BaseDirectory,
 		};
 		start.Environment["GAME_WS_URL"] = net_data.WS_url;
+		start.Environment["GAME_MASTER_SERVER"] = net_data.MS_ipAddress + ":" + net_data.MS_port;
+		start.Environment["GAME_NET_PORT"] = "0";
 		start.Environment["GAME_DATA_DIR"] = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 		for (int i = 0; i + 1 < extraEnvironment.Length; i += 2) start.Environment[extraEnvironment[i]] = extraEnvironment[i + 1];
 		process = Process.Start(start);

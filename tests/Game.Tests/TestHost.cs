@@ -16,7 +16,7 @@ public static class TestHost
 	{
 		string data = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 		Lines.Clear();
-		Host.Start(new Settings { DataPath = data });
+		Host.Start(new Settings { DataPath = data, NetPort = 0 });
 		Soomla.Store.StoreEvents.Reset();
 		EngineHost.Output = Lines.Add;
 	}
