@@ -17,6 +17,7 @@ public static partial class Scenes
 		EngineHost.RegisterScene("GAME_SHARPSHOOTER", BuildSharpShooter);
 		EngineHost.RegisterScene("GAME_SKILL", BuildSkill);
 		EngineHost.RegisterScene("GAME_VELOCITY", BuildVelocity);
+		EngineHost.RegisterScene("MainGame", BuildMainGame);
 		EngineHost.RegisterScene("main", BuildMain);
 		// CollectionAR, ScoreHandler.Quit and back_action go back to the menu under this name, after
 		// setting the menu InitGUI is to open: it is the same menu scene.

@@ -13,9 +13,10 @@ public class NetworkTests
 	/// This test's player hosts: after one empty look at the master server it opens the game for
 	/// the other player, who then finds it on the first look.
 	/// </summary>
-	static void Host(string scene, Type_Game_To_Load game, Type_Net_Game_Style style)
+	static void Host(string scene, Type_Game_To_Load game, Type_Net_Game_Style style, string nick = null)
 	{
 		TestHost.Start();
+		if (nick != null) TestHost.RegisterAndLogIn(nick);
 		EngineHost.TimeScale = float.Parse(Pace);
 		GameOptions.max_checks_to_change_net_mode = 1;
 		GameOptions.SetNetGameStyle(style);
@@ -36,23 +37,84 @@ public class NetworkTests
 		return player;
 	}
 
+	/// <summary>Both players shoot on their turns until the match ends; each side's final line, this side's first.</summary>
+	static string[] PlayFreeKickMatch(PlayerProcess rival)
+	{
+		rival.WaitFor(l => l == "[warning] On connected server");
+		for (int i = 0; i < 200 && !TestHost.Lines.Any(l => l.StartsWith("[error] FINAL SCORE")); i++)
+		{
+			TestHost.Input(Shot, "wait 1.5");
+			rival.Input(Shot);
+		}
+		return new[] { TestHost.Lines.First(l => l.StartsWith("[error] FINAL SCORE")), rival.WaitFor(l => l.StartsWith("[error] FINAL SCORE")) };
+	}
+
 	[Fact]
 	public void ANetworkFreeKickMatchIsPlayedOnBothSidesToTheSameFinalScore()
 	{
 		Host("GAME_FREEKICK", Type_Game_To_Load.game, Type_Net_Game_Style.non_competitive_game);
 		using (PlayerProcess rival = Join("FreeKick", "Friendly", TestHost.NewNick()))
 		{
-			rival.WaitFor(l => l == "[warning] On connected server");
+			string[] finals = PlayFreeKickMatch(rival);
 			MGControl mg = TestHost.Find<MGControl>("MGControl");
-			for (int i = 0; i < 200 && !TestHost.Lines.Any(l => l.StartsWith("[error] FINAL SCORE")); i++)
-			{
-				TestHost.Input(Shot, "wait 1.5");
-				rival.Input(Shot);
-			}
-			string final = TestHost.Lines.First(l => l.StartsWith("[error] FINAL SCORE"));
 			Assert.True(mg.score_handler.scores[0] > 0 && mg.score_handler.scores[1] > 0);
-			string theirs = rival.WaitFor(l => l.StartsWith("[error] FINAL SCORE"));
-			Assert.Equal("[error] FINAL SCORE PLAYER1: " + mg.score_handler.scores[1] + " FINAL SCORE PLAYER2: " + mg.score_handler.scores[0], theirs);
+			Assert.Equal("[error] FINAL SCORE PLAYER1: " + mg.score_handler.scores[1] + " FINAL SCORE PLAYER2: " + mg.score_handler.scores[0], finals[1]);
+		}
+	}
+
+	[Fact]
+	public void ACompetitiveMatchOpensItsRoomAndBothScoresReachTheRankings()
+	{
+		string host = TestHost.NewNick(), guest = TestHost.NewNick();
+		Host("GAME_FREEKICK", Type_Game_To_Load.game, Type_Net_Game_Style.competitive_game, host);
+		using (PlayerProcess rival = Join("FreeKick", "Competitive", guest))
+		{
+			PlayFreeKickMatch(rival);
+			MGControl mg = TestHost.Find<MGControl>("MGControl");
+			int mine = (int)mg.score_handler.scores[0], theirs = (int)mg.score_handler.scores[1];
+			EngineHost.Run(5f);
+			TestHost.Menu(Type_Menu_To_Load.start);
+			TestHost.Input("press Button_Ranking", "press Button_Ranking_FreeKick", "wait 1");
+			string[] rows = TestHost.Find("Content_Ranking_FreeKick").GetComponentsInChildren<ScoreCFG>().Select(r => r.Player.text + " " + r.Score.text).ToArray();
+			Assert.Contains(host + " " + mine, rows);
+			Assert.Contains(guest + " " + theirs, rows);
+		}
+	}
+
+	[Theory]
+	[InlineData("GAME_GOALKEEPER", Type_Game_To_Load.mental, "GoalKeeper")]
+	[InlineData("GAME_POWERSHOOTER", Type_Game_To_Load.power, "Power")]
+	[InlineData("GAME_SHARPSHOOTER", Type_Game_To_Load.precision, "Precision")]
+	[InlineData("GAME_SKILL", Type_Game_To_Load.skill, "Skill")]
+	[InlineData("GAME_VELOCITY", Type_Game_To_Load.velocity, "Velocity")]
+	public void EveryOtherGameConnectsAndBothSidesStartOnTheRivalsReady(string scene, Type_Game_To_Load game, string button)
+	{
+		Host(scene, game, Type_Net_Game_Style.non_competitive_game);
+		using (PlayerProcess rival = Join(button, "Friendly", TestHost.NewNick()))
+		{
+			// This side's game runs while the rival connects and answers.
+			for (int i = 0; i < 120 && !(rival.ShownSince("[text] Message_Starting: Ready...") && TestHost.Shown("[text] Message_Starting: Ready...")); i++) EngineHost.Run(0.5f);
+			Assert.True(rival.ShownSince("[text] Message_Starting: Ready..."));
+			Assert.True(TestHost.Shown("[text] Message_Starting: Ready..."));
+		}
+	}
+
+	[Fact]
+	public void ThePrototypeTurnGameConnectsByItsButtonsAndBothSidesGetTheRivalsReady()
+	{
+		TestHost.Start();
+		System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		probe.Start();
+		string address = "127.0.0.1:" + ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		using (PlayerProcess server = new PlayerProcess("MainGame", "GAME_MASTER_SERVER", address))
+		using (PlayerProcess client = new PlayerProcess("MainGame", "GAME_MASTER_SERVER", address))
+		{
+			server.Input("press Initialize Server");
+			server.WaitFor(l => l == "[error] NoError");
+			client.Input("wait 0.5", "press Client Connect");
+			client.WaitFor(l => l == "[error] Rival ready");
+			server.WaitFor(l => l == "[error] Rival ready");
 		}
 	}
 }

@@ -1,0 +1,28 @@
+// The scene MainGame: the turn-based network prototype (MainGameControl) on the free kick's field,
+// ball and flick input. Its OnGUI buttons start a server or join one at the master server's address
+// (net_data), so both players point that setting at the same free port of this machine.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void BuildMainGame()
+	{
+		GameObject controlObject = new GameObject("MainGameControl");
+		controlObject.AddComponent<NetworkView>();
+		MainGameControl main = controlObject.AddComponent<MainGameControl>();
+		main.type_mode = Type_Mode.versus_net;
+		Transform field = Ui.Object(null, "Field", Vector3.zero).transform;
+		Transform rig = Ui.Object(null, "ShooterStructure", Vector3.zero).transform;
+		Ui.MainCamera(new Vector3(0f, 2.5f, -6f), GoalCenter).transform.parent = rig;
+		BoxCollider goalZone, gameZone, crossbar, boards;
+		Goal(field, out goalZone, out gameZone, out crossbar, out boards);
+		FlickInputControl input = controlObject.AddComponent<FlickInputControl>();
+		main.input_control = input;
+		input.net_game_control = main;
+		input.shoot_controller = BallAndShot(rig, Vector3.zero, main, field, goalZone, gameZone, crossbar, boards, new Collider[] { crossbar, boards });
+		input.min_distance_to_shoot = 30f;
+		input.power_to_velocity = new Vector2(1f, 1f);
+		input.distance_to_power = new Vector2(0f, 1f);
+		input.time_to_power = 1f;
+	}
+}
