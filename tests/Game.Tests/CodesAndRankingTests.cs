@@ -27,8 +27,9 @@ public class CodesAndRankingTests
 		TestHost.RegisterAndLogIn(TestHost.NewNick());
 		GameOptions.SetNickName("marcos");
 		TestHost.Input("press Button_Ranking", "press Button_Ranking_FreeKick", "wait 1");
-		ScoreCFG[] rows = TestHost.Find("Content_Ranking_FreeKick").GetComponentsInChildren<ScoreCFG>();
-		Assert.Equal(new[] { "1 lucia 95", "2 marcos 70", "3 irene 40" }, rows.Select(r => r.Position.text + " " + r.Player.text + " " + r.Score.text));
+		// A competitive match of another test may have ranked its players among these.
+		ScoreCFG[] rows = TestHost.Find("Content_Ranking_FreeKick").GetComponentsInChildren<ScoreCFG>().Where(r => new[] { "lucia", "marcos", "irene" }.Contains(r.Player.text)).ToArray();
+		Assert.Equal(new[] { "lucia 95", "marcos 70", "irene 40" }, rows.Select(r => r.Player.text + " " + r.Score.text));
 		Assert.Equal(rows[1].blueColor, rows[1].Player.color);
 		Assert.NotEqual(rows[0].blueColor, rows[0].Player.color);
 
