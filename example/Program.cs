@@ -54,6 +54,7 @@ public class Settings
 
 	public static Settings FromEnvironment()
 	{
+		string netPort = Environment.GetEnvironmentVariable("GAME_NET_PORT");
 		return new Settings
 		{
 			DataPath = Environment.GetEnvironmentVariable("GAME_DATA_DIR") ?? System.IO.Path.Combine(Environment.CurrentDirectory, ".game-data"),
@@ -61,7 +62,7 @@ public class Settings
 			Proxy = Environment.GetEnvironmentVariable("HTTP_PROXY"),
 			TimeScale = float.Parse(Environment.GetEnvironmentVariable("GAME_TIME_SCALE") ?? "1", CultureInfo.InvariantCulture),
 			MasterServer = Environment.GetEnvironmentVariable("GAME_MASTER_SERVER"),
-			NetPort = Environment.GetEnvironmentVariable("GAME_NET_PORT") == null ? (int?)null : int.Parse(Environment.GetEnvironmentVariable("GAME_NET_PORT")),
+			NetPort = netPort == null ? (int?)null : int.Parse(netPort),
 		};
 	}
 }

@@ -27,15 +27,17 @@ public class collision_control : MonoBehaviour {
 		game_control board = gameController.GetComponent<game_control>();
 		AnimationControl animationControl = GetComponent<AnimationControl>();
 		AudioControl audioControl = soundHolder.GetComponent<AudioControl>();
-		if (isInstanceOf(obstacle, board.fence_prefab) || isInstanceOf(obstacle, board.fence_tall_prefab)) {
-			if (isInstanceOf(obstacle, board.fence_prefab)) {
+		points_control points = GetComponent<points_control>();
+		bool lowFence = isInstanceOf(obstacle, board.fence_prefab);
+		if (lowFence || isInstanceOf(obstacle, board.fence_tall_prefab)) {
+			if (lowFence) {
 				audioControl.playAudio_HitdownFence();
 				animationControl.HitToFenceDown();
-				GetComponent<points_control>().addPoints(game_rules.fenceDown_bad);
+				points.addPoints(game_rules.fenceDown_bad);
 			} else {
 				audioControl.playAudio_HitHighFence();
 				animationControl.HitToFenceHigh();
-				GetComponent<points_control>().addPoints(game_rules.fenceTall_bad);
+				points.addPoints(game_rules.fenceTall_bad);
 			}
 			if (playerConnectionType == PlayerConnectionType.local)
 				playerControlAnimated.setHitToFence();
@@ -44,7 +46,7 @@ public class collision_control : MonoBehaviour {
 		} else {
 			audioControl.playAudio_HitCone();
 			animationControl.hitToCone();
-			GetComponent<points_control>().addPoints(pointsOf(board, obstacle, game_rules.cone1_hit, game_rules.cone2_hit, game_rules.pennant_left_hit, game_rules.pennant_right_hit));
+			points.addPoints(pointsOf(board, obstacle, game_rules.cone1_hit, game_rules.cone2_hit, game_rules.pennant_left_hit, game_rules.pennant_right_hit));
 		}
 		// The stumble halves the race speed; the rules give back the level's speed a second later.
 		game_rules.speed = game_rules.speed / 2f;
@@ -62,6 +64,7 @@ public class collision_control : MonoBehaviour {
 		if (gameController == null)
 			return;
 		game_control board = gameController.GetComponent<game_control>();
+		points_control points = GetComponent<points_control>();
 		scored.RemoveAll(go => go == null);
 		foreach (Transform child in board.obstacles_folder) {
 			GameObject obstacle = child.gameObject;
@@ -69,10 +72,10 @@ public class collision_control : MonoBehaviour {
 				continue;
 			if (isInstanceOf(obstacle, board.fence_prefab)) {
 				scored.Add(obstacle);
-				GetComponent<points_control>().addPoints(game_rules.fenceDown_good);
+				points.addPoints(game_rules.fenceDown_good);
 			} else if (isInstanceOf(obstacle, board.fence_tall_prefab)) {
 				scored.Add(obstacle);
-				GetComponent<points_control>().addPoints(game_rules.fenceTall_good);
+				points.addPoints(game_rules.fenceTall_good);
 			} else if (isInstanceOf(obstacle, board.cone1_prefab) || isInstanceOf(obstacle, board.cone2_prefab)
 			           || isInstanceOf(obstacle, board.pennant_left_prefab) || isInstanceOf(obstacle, board.pennant_right_prefab)) {
 				scored.Add(obstacle);
@@ -81,10 +84,10 @@ public class collision_control : MonoBehaviour {
 				bool mustPassLeft = isInstanceOf(obstacle, board.cone1_prefab) || isInstanceOf(obstacle, board.pennant_left_prefab);
 				if (passedLeft == mustPassLeft) {
 					soundHolder.GetComponent<AudioControl>().playAudio_CorrectArea();
-					GetComponent<points_control>().addPoints(pointsOf(board, obstacle, game_rules.cone1_good, game_rules.cone2_good, game_rules.pennant_left_good, game_rules.pennant_right_good));
+					points.addPoints(pointsOf(board, obstacle, game_rules.cone1_good, game_rules.cone2_good, game_rules.pennant_left_good, game_rules.pennant_right_good));
 				} else {
 					soundHolder.GetComponent<AudioControl>().playAudio_WrongArea();
-					GetComponent<points_control>().addPoints(pointsOf(board, obstacle, game_rules.cone1_bad, game_rules.cone2_bad, game_rules.pennant_left_bad, game_rules.pennant_right_bad));
+					points.addPoints(pointsOf(board, obstacle, game_rules.cone1_bad, game_rules.cone2_bad, game_rules.pennant_left_bad, game_rules.pennant_right_bad));
 				}
 			}
 		}

@@ -212,6 +212,19 @@ public static partial class Scenes
 	}
 
 	/// <summary>The ball at spot (in the rig) with its flight and triggers, and the shot control that aims it at the goal.</summary>
+	/// <summary>The flick input of a shooting game: a swipe of 30 pixels or more shoots, its length and time give the power.</summary>
+	static FlickInputControl FlickInput(GameObject holder, NetGameControl control, shoot_control shoot)
+	{
+		FlickInputControl input = holder.AddComponent<FlickInputControl>();
+		input.net_game_control = control;
+		input.shoot_controller = shoot;
+		input.min_distance_to_shoot = 30f;
+		input.power_to_velocity = new Vector2(1f, 1f);
+		input.distance_to_power = new Vector2(0f, 1f);
+		input.time_to_power = 1f;
+		return input;
+	}
+
 	static shoot_control BallAndShot(Transform rig, Vector3 spot, NetGameControl control, Transform field, BoxCollider goalZone, BoxCollider gameZone,
 		BoxCollider crossbar, BoxCollider boards, Collider[] chars)
 	{
@@ -310,14 +323,7 @@ public static partial class Scenes
 		MG_ball_movement bm = (MG_ball_movement)shoot.ball_control;
 		mg.ball_controller = bm;
 
-		FlickInputControl input = controlObject.AddComponent<FlickInputControl>();
-		mg.input_control = input;
-		input.net_game_control = mg;
-		input.shoot_controller = shoot;
-		input.min_distance_to_shoot = 30f;
-		input.power_to_velocity = new Vector2(1f, 1f);
-		input.distance_to_power = new Vector2(0f, 1f);
-		input.time_to_power = 1f;
+		FlickInputControl input = mg.input_control = FlickInput(controlObject, mg, shoot);
 		input.supershoot = Ui.Clip("supershoot");
 
 		MG_cpu_shoot_destiny cpu = Ui.Object(field, "CpuTargets", Vector3.zero).AddComponent<MG_cpu_shoot_destiny>();

@@ -16,13 +16,6 @@ public static partial class Scenes
 		Ui.MainCamera(new Vector3(0f, 2.5f, -6f), GoalCenter).transform.parent = rig;
 		BoxCollider goalZone, gameZone, crossbar, boards;
 		Goal(field, out goalZone, out gameZone, out crossbar, out boards);
-		FlickInputControl input = controlObject.AddComponent<FlickInputControl>();
-		main.input_control = input;
-		input.net_game_control = main;
-		input.shoot_controller = BallAndShot(rig, Vector3.zero, main, field, goalZone, gameZone, crossbar, boards, new Collider[] { crossbar, boards });
-		input.min_distance_to_shoot = 30f;
-		input.power_to_velocity = new Vector2(1f, 1f);
-		input.distance_to_power = new Vector2(0f, 1f);
-		input.time_to_power = 1f;
+		main.input_control = FlickInput(controlObject, main, BallAndShot(rig, Vector3.zero, main, field, goalZone, gameZone, crossbar, boards, new Collider[] { crossbar, boards }));
 	}
 }

@@ -80,14 +80,7 @@ public static partial class Scenes
 		shoot.destiny_point = Ui.Object(null, "DestinyPoint", shoot.initial_destiny_point.position).transform;
 		shoot.min_height_gizmo = Ui.Object(field, "MinHeight", new Vector3(0f, 0.3f, WallZ)).transform;
 
-		FlickInputControl input = controlObject.AddComponent<FlickInputControl>();
-		ssg.input_control = input;
-		input.net_game_control = ssg;
-		input.shoot_controller = shoot;
-		input.min_distance_to_shoot = 30f;
-		input.power_to_velocity = new Vector2(1f, 1f);
-		input.distance_to_power = new Vector2(0f, 1f);
-		input.time_to_power = 1f;
+		ssg.input_control = FlickInput(controlObject, ssg, shoot);
 		Starter(ssg);
 	}
 }

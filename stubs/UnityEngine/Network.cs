@@ -257,7 +257,8 @@ namespace UnityEngine
 			Engine.Send(target, method, args);
 		}
 
-		static void Broadcast(string message, params object[] args)
+		/// <summary>A network callback, sent to every active object of the scene.</summary>
+		internal static void Broadcast(string message, params object[] args)
 		{
 			foreach (GameObject go in Engine.SceneObjects().Where(g => g.activeInHierarchy).ToList()) Engine.Send(go, message, args);
 		}
@@ -356,11 +357,7 @@ namespace UnityEngine
 			writer.Flush();
 		}
 
-		static void Failed()
-		{
-			foreach (GameObject go in Engine.SceneObjects().Where(g => g.activeInHierarchy).ToList())
-				Engine.Send(go, "OnFailedToConnectToMasterServer", NetworkConnectionError.ConnectionFailed);
-		}
+		static void Failed() { Network.Broadcast("OnFailedToConnectToMasterServer", NetworkConnectionError.ConnectionFailed); }
 	}
 
 	public class NetworkView : Behaviour
