@@ -84,7 +84,7 @@ public static partial class Scenes
 		hud.score.inverted_score = gameName == "Powershooter";
 		Ui.Button(final.transform, "Button_Rematch", hg.RematchGame);
 		Ui.Button(final.transform, "Button_Quit", hud.score.Quit);
-		Ui.Button(final.transform, "Button_FinalMainMenu", hg.MainMenu);
+		Ui.Button(final.transform, "Button_FinalMainMenu", hud.score.Quit);
 		PG_ScoreManager table = ScoreTable(final, gameName, true);
 		table.positions = Ui.Repeat(10, i => Ui.Text(final.transform, "Rank_Position" + (i + 1)));
 		table.nameText = Ui.Repeat(10, i => Ui.Text(final.transform, "Rank_Name" + (i + 1)));

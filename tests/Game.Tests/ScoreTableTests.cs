@@ -19,12 +19,13 @@ public class ScoreTableTests
 	}
 
 	[Fact]
-	public void ARecordTakesANameAndPushesTheLowerRanksDownAndRematchPlaysAgain()
+	public void ARecordTakesANameAndPushesTheLowerRanksDownAndRematchPlaysAgainWithoutStoringThePlayTimeTwice()
 	{
 		TestHost.Start();
 		TestHost.Menu(Type_Menu_To_Load.characters_collection);
 		GameOptions.GameToLoad(Type_Game_To_Load.power);
 		TestHost.Game("GAME_POWERSHOOTER", Type_Mode.cpu, 2, "big_germany_01", fresh: false);
+		float start = Time.time;
 		PowerShooterGameControl psg = TestHost.Find<PowerShooterGameControl>("PowerShooterGameControl");
 		EngineHost.Run(6f);
 		for (int i = 0; i < 40 && TestHost.Find("Panel_Record") == null; i++) TestHost.Input("tap 300 300", "wait 2");
@@ -39,8 +40,11 @@ public class ScoreTableTests
 		Assert.Equal("MCE", PlayerPrefs.GetString("Powershooter" + Table + "score_2"));
 		Assert.True(TestHost.Shown("[text] Rank_Name1: BA "));
 
+		int played = PlayerPrefs.GetInt(Type_Game_Time.powershooter_vs_cpu_3D.ToString());
+		Assert.True(played > 0 && played <= Time.time - start);
 		TestHost.Input("press Button_Rematch", "wait 0.5");
 		Assert.Equal(2, TestHost.Lines.FindAll(l => l == "[scene] GAME_POWERSHOOTER").Count);
+		Assert.Equal(played, PlayerPrefs.GetInt(Type_Game_Time.powershooter_vs_cpu_3D.ToString()));
 	}
 
 	[Fact]
