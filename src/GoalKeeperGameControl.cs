@@ -712,7 +712,10 @@ public class GoalKeeperGameControl : NetGKGameControl, I_SoapEvent
     /// <param name="position">position where the hit is performed</param>
     public override void HitObtained(Vector3 position)
     {
-      
+        GameObject goal_visualization = Instantiate(points_visualization_goal) as GameObject;
+        goal_visualization.transform.position = new Vector3(position.x, position.y, score_z_line.position.z);
+        goal_visualization.transform.Rotate(Vector3.up * 180.0f);
+        goal_visualization.transform.parent = marker;
     }
 
     /// <summary>

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Its Update starts disabled and its show and hide methods have empty bodies.
+/// Shows the shooting player's super-shot face; its Update, disabled while nothing is shown, hides
+/// the face again once seconds_to_hide have passed.
 /// </summary>
 public class SS_face_show : MonoBehaviour
 {
@@ -28,6 +29,9 @@ public class SS_face_show : MonoBehaviour
 
 	public void ShowSSImage(Type_TurnGame_Current_Player player)
 	{
+		(player == Type_TurnGame_Current_Player.player1 ? ss_player_01 : ss_player_02).SetActive(true);
+		initial_time = Time.time;
+		base.enabled = true;
 	}
 
 	public void ShowGKImage()
@@ -36,6 +40,12 @@ public class SS_face_show : MonoBehaviour
 
 	private void Update()
 	{
+		if (Time.time - initial_time >= seconds_to_hide)
+		{
+			ss_player_01.SetActive(false);
+			ss_player_02.SetActive(false);
+			base.enabled = false;
+		}
 	}
 
 	public void HideEverything()

@@ -289,6 +289,7 @@ public static partial class Scenes
 		mg.ss_face_show = Ui.Object(null, "SuperShotFaces", Vector3.zero).AddComponent<SS_face_show>();
 		mg.ss_face_show.ss_player_01 = Ui.Panel(hud.canvas.transform, "SuperShot_P1", false);
 		mg.ss_face_show.ss_player_02 = Ui.Panel(hud.canvas.transform, "SuperShot_P2", false);
+		mg.ss_face_show.seconds_to_hide = 2f;
 
 		// The goal: the scoring zone behind the line, its frame, and the field the ball may leave.
 		// The wall players that obstacles_handler places.

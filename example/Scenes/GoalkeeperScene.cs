@@ -28,7 +28,7 @@ public static partial class Scenes
 		gkg.score_z_line = Ui.Object(field, "ScoreLine", new Vector3(0f, 0f, GoalZ - 1f)).transform;
 		gkg.goal_z_line = Ui.Object(field, "GoalLine", new Vector3(0f, 0f, GoalZ)).transform;
 		gkg.points_visualization = EngineHost.Prefab("Points", go => go.AddComponent<PointsHandler>().text = go.AddComponent<TextMesh>());
-		gkg.points_visualization_goal = gkg.points_visualization;
+		gkg.points_visualization_goal = EngineHost.Prefab("GoalFeedback", go => { });
 		Transform[][] gizmos = DefenseGizmos(gkg, field);
 
 		Ui.MainCamera(new Vector3(0f, 2.2f, GoalZ + 7f), new Vector3(0f, 1f, 9f));

@@ -143,7 +143,7 @@ public static partial class Scenes
 			ball.skillInputController = input;
 
 			GameObject combo = Ui.Panel(canvas, "Combo_P" + (i + 1), false);
-			config.chainsMessageHandler = combo.AddComponent<ChainsMessagesHandler>();
+			config.chainsMessageHandler = player.AddComponent<ChainsMessagesHandler>();
 			config.chainsMessageHandler.comboTextBlock = combo;
 			config.chainsMessageHandler.messageLabel = Ui.Text(combo.transform, "ComboMessage_P" + (i + 1));
 			config.chainsMessageHandler.multiplierLabel = Ui.Text(combo.transform, "ComboMultiplier_P" + (i + 1));

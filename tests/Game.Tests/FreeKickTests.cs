@@ -66,7 +66,7 @@ public class FreeKickTests
 	}
 
 	[Fact]
-	public void ASuperShotFliesAndScores()
+	public void ASuperShotFliesAndScoresAndShowsTheShootersFaceForAWhile()
 	{
 		MGControl mg = Start(Type_Mode.cpu, 1);
 		bool seen = false;
@@ -80,5 +80,7 @@ public class FreeKickTests
 			if (seen) Assert.Equal(before + 5, mg.score_handler.scores[0]);
 		}
 		Assert.True(seen);
+		int shown = TestHost.Lines.IndexOf("[show] SuperShot_P1");
+		Assert.True(shown >= 0 && TestHost.Lines.IndexOf("[hide] SuperShot_P1", shown) > shown);
 	}
 }

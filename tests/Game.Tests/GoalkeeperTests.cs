@@ -53,13 +53,15 @@ public class GoalkeeperTests
 	[InlineData("GoalKeeperLevel1")]
 	[InlineData("GoalKeeperLevel2")]
 	[InlineData("GoalKeeperLevel3")]
-	public void DivingTheShotsWaySavesAndTheWrongSideScoresNothing(string keeper)
+	public void DivingTheShotsWaySavesAndTheWrongSideShowsTheGoalAndScoresNothing(string keeper)
 	{
 		GoalKeeperGameControl gkg = Start(keeper, Type_Mode.cpu);
 		TestHost.Input(Dive(Shot(gkg)), "wait 6");
 		Assert.Equal(100f, gkg.score_handler.scores[0]);
+		Assert.Null(TestHost.Find("GoalFeedback"));
 		TestHost.Input(Dive(Opposite(Shot(gkg))), "wait 6");
 		Assert.Equal(100f, gkg.score_handler.scores[0]);
+		Assert.Equal(gkg.marker, TestHost.Find("GoalFeedback").transform.parent);
 	}
 
 	[Fact]
