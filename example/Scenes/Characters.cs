@@ -225,6 +225,7 @@ public static partial class Scenes
 			r.rotation_camera = Ui.Object(root.transform, "RotationCamera", Vector3.zero);
 			r.generic = Ui.Object(root.transform, "Generic", Vector3.zero);
 			r.sound_back = Ui.Clip("back"); r.sound_touch = Ui.Clip("touch");
+			Ui.Object(root.transform, "TouchArea", Vector3.zero).AddComponent<BoxCollider>().size = new Vector3(2f, 4f, 2f);
 			Ui.Button(Ui.Panel(root.transform, "ViewerCanvas").transform, "Button_Viewer_Back", r.BackScene);
 		});
 	}
@@ -248,7 +249,7 @@ public static partial class Scenes
 	}
 
 	/// <summary>The goalkeeper panel of the keeper games (goalkeeper_selection).</summary>
-	static void BuildGoalkeeperPanel(GameObject panel, Canvas loading)
+	static void BuildGoalkeeperPanel(GameObject panel, Canvas loading, GameObject main)
 	{
 		goalkeeper_selection gk = panel.AddComponent<goalkeeper_selection>();
 		gk.prefab_root = panel;
@@ -265,6 +266,6 @@ public static partial class Scenes
 			int keeper = i;
 			Ui.Button(panel.transform, "Button_GK" + (i + 1), () => gk.SelectPlayer(keeper));
 		}
-		Ui.Button(panel.transform, "Button_GK_Back", gk.Back);
+		Ui.Button(panel.transform, "Button_GK_Back", gk.Back).onClick.AddListener(() => main.SetActive(true));
 	}
 }

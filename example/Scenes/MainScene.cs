@@ -121,6 +121,9 @@ public static partial class Scenes
 		Ui.Button(online.transform, "Button_Competitive", () => { hud.SetNetTypeGame(0); Ui.Go(online, camera)(); });
 		Ui.Button(online.transform, "Button_Friendly", () => { hud.SetNetTypeGame(1); Ui.Go(online, camera)(); });
 		Ui.Button(online.transform, "Button_Private", () => { hud.SetNetTypeGame(2); Ui.Go(online, privateGame)(); });
+		Ui.Button(rival.transform, "Button_TipoRival_Back", Ui.Go(rival, selectGame));
+		Ui.Button(online.transform, "Button_Online_Back", Ui.Go(online, rival));
+		Ui.Button(privateGame.transform, "Button_PrivateGame_Back", Ui.Go(privateGame, online));
 		user.name_Private_Room = Ui.Input(privateGame.transform, "Input_Name_Private_Room");
 		user.text_Error_Name_Private_Room = Ui.Text(privateGame.transform, "Error_Name_Private_Room", "Enter a room name", false);
 		user.password_Private_Room = Ui.Input(privateGame.transform, "Input_Password_Private_Room");
@@ -128,6 +131,7 @@ public static partial class Scenes
 		Ui.Button(privateGame.transform, "Button_PrivateRoom", () => { hud.CheckInput(7); hud.CheckInput(8); hud.PrivateRoom(); Ui.Go(privateGame, camera)(); });
 		user.button_AR_Option = Ui.Button(camera.transform, "Button_AR", () => { hud.SelectCameraMode(1); camera.SetActive(false); hud.CreateCharSelPanel(1); });
 		Ui.Button(camera.transform, "Button_3D", () => { hud.SelectCameraMode(0); camera.SetActive(false); hud.CreateCharSelPanel(1); });
+		Ui.Button(camera.transform, "Button_ARo3D_Back", Ui.Go(camera, rival));
 
 		// Settings: music on and off, the Facebook binding and log out.
 		settings.Toggle_MusicOn_Settings = Ui.Toggle(config.transform, "Toggle_MusicOn", on => { if (on) hud.SetMusic(true); });
@@ -193,7 +197,7 @@ public static partial class Scenes
 		}
 
 		LanguageTexts(gui.gameObject.AddComponent<LanguageController>(), new[] { welcome, logReg, register, login, main, selectGame, rankingGames, ranking, camera, config, rival, gk, pack });
-		BuildGoalkeeperPanel(gk, loading);
+		BuildGoalkeeperPanel(gk, loading, main);
 		hud.charSelector_pf = new[] { CollectionSelector(false), MatchSelector(), CollectionSelector(true) };
 
 		// Every menu button plays the button sound.

@@ -50,8 +50,8 @@ namespace UnityEngine
 		/// <summary>The scene is loaded at the end of the current frame.</summary>
 		public static void LoadLevel(string name) { Engine.pendingLevel = name; }
 		public static void RegisterLogCallback(LogCallback handler) { if (handler != null) logCallbacks.Add(handler); }
-		/// <summary>Web-player only: nothing runs it here.</summary>
-		public static void ExternalEval(string script) { }
+		/// <summary>Web-player only: nothing runs it here, the host is shown the script.</summary>
+		public static void ExternalEval(string script) { EngineHost.Output("[eval] " + script); }
 		public static void Quit() { quitRequested = true; EngineHost.Output("[application] quit"); }
 	}
 

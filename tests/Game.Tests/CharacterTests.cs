@@ -60,7 +60,9 @@ public class CharacterTests
 		Assert.True(TestHost.Shown("[text] Collection_Name: Iran #24"));
 		Assert.NotNull(TestHost.Find("Shield_" + (type_Shield)((int)Type_Character.Iran % 6)));
 
-		TestHost.Input("press AR", "wait 0.5", "tap 640 360");
+		TestHost.Input("press 3D", "wait 0.5", "tap 640 360");
+		Assert.True(TestHost.Find("nrm_iran_01").GetComponent<Animation>().IsPlaying("special"));
+		TestHost.Input("press Button_Viewer_Back", "wait 0.5", "press icon_nrm_iran_01", "press AR", "wait 0.5", "tap 640 360");
 		Animation model = TestHost.Find("nrm_iran_01").GetComponent<Animation>();
 		Assert.True(model.IsPlaying("special"));
 		TestHost.Input("press Button_AR_Back", "wait 1");
