@@ -19,6 +19,9 @@ public ArrayList shoots_to_view=new ArrayList();
 
 void Start()
 {
+	// The ball plays the kick of player1's character, as MGControl hands it its shooter.
+	PlayerData pdata=player1.GetComponent<PlayerData>();
+	input_control.shoot_controller.ball_control.SetBallHittingCharacter(pdata.GetAnimation(),pdata.GetTargetBallHittingAnimV2(),pdata.GetIdleAnim(),pdata.GetGoalAnim(),pdata.GetFailAnim(),pdata.GetTargetBallHittingPercentV2());
 	switch(type_mode)
 	{
 	case Type_Mode.cpu:
@@ -115,6 +118,7 @@ void CheckOnlineShootReady()
 	{
 		status=Type_Main_Game_Status.show_online_shoot;
 		MGShootData shoot=shoots_to_view[0] as MGShootData;
+		Debug.LogError("Replaying rival shoot");
 		input_control.MimicShoot(shoot.velocity,shoot.effect_power,shoot.distx,shoot.height);
 		// Only the first queued shot is replayed; any others are dropped.
 		shoots_to_view.Clear();

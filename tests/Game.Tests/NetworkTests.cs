@@ -100,7 +100,7 @@ public class NetworkTests
 	}
 
 	[Fact]
-	public void ThePrototypeTurnGameConnectsByItsButtonsAndBothSidesGetTheRivalsReady()
+	public void ThePrototypeTurnGameConnectsByItsButtonsAndEachSideReplaysTheRivalsShot()
 	{
 		TestHost.Start();
 		System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
@@ -115,6 +115,10 @@ public class NetworkTests
 			client.Input("wait 0.5", "press Client Connect");
 			client.WaitFor(l => l == "[error] Rival ready");
 			server.WaitFor(l => l == "[error] Rival ready");
+			server.Input("swipe 640 150 640 250 0.15");
+			client.Input("swipe 640 150 640 250 0.15");
+			server.WaitFor(l => l == "[error] Replaying rival shoot");
+			client.WaitFor(l => l == "[error] Replaying rival shoot");
 		}
 	}
 }
