@@ -79,7 +79,7 @@ public class CountryConfig  : MonoBehaviour {
 	
 	/// <summary>
 	/// count must match a case exactly (same spelling and capitals); any other name leaves country
-	/// unchanged and xml_string empty.
+	/// unchanged and loads nothing.
 	/// </summary>
 	public void setCountryConfig(string count, string data){
 		Debug.LogError("COUNTRY DETECTED: "+count);
@@ -142,6 +142,7 @@ public class CountryConfig  : MonoBehaviour {
 				xml_string = serverPath+"/"+count+"/XML"+count+".txt";
 			break;
 		}
+		if (xml_string == string.Empty) return;
 		XmlDocument xmlDoc = new XmlDocument();
 		xmlDoc.XmlResolver = null;
 		
@@ -152,6 +153,7 @@ public class CountryConfig  : MonoBehaviour {
 		// Wait until download has finished
 		while (!www.isDone) { }
 		string xml_countries = www.text;
+		www.Dispose();
 		Debug.LogError("xml_string: "+xml_string);
 		Debug.LogError("xml_country_data: "+xml_countries);
 		xmlDoc.LoadXml(xml_countries);
@@ -327,6 +329,7 @@ public class CountryConfig  : MonoBehaviour {
 		} else {
 			Debug.Log("WWW Error: "+ www.error);
 		}
+		www.Dispose();
 	}
 	
 	public void InitMenuLoading(){

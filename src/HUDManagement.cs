@@ -12,8 +12,8 @@ public class HUDManagement : MonoBehaviour {
 
     void Start()
     {
-        // Zero is SleepTimeout.NeverSleep, so the screen stays on while the menu is shown.
-        Screen.sleepTimeout = 0;
+        // -1 is SleepTimeout.NeverSleep, so the screen stays on while the menu is shown.
+        Screen.sleepTimeout = -1;
     }
 
     public void PlayButtonSound(int idx){

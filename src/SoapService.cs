@@ -71,6 +71,7 @@ public class SoapService : MonoBehaviour {
 
 					}else{
 
+						CancelInvoke("Failed");
 						listener.FailedConnection();
 						actionSoap = type_SoapAction.idle;
 					}
@@ -84,6 +85,7 @@ public class SoapService : MonoBehaviour {
 						Invoke("CheckGameTimes", 0.3f);
 
 					}else{
+						CancelInvoke("Failed");
 						listener.FailedConnection();
 						actionSoap = type_SoapAction.idle;
 					}
@@ -100,6 +102,7 @@ public class SoapService : MonoBehaviour {
 					}
 
 					// The chain continues to fetch the characters even when the time upload fails.
+					CancelInvoke("Failed");
 					actionSoap = type_SoapAction.request_Character;
 					Invoke("RequestCharacters", 0.2f);
 					break;
@@ -123,7 +126,7 @@ public class SoapService : MonoBehaviour {
 				case type_SoapAction.code_Redeem:
 					// The redeemed code's answer is a character index, valid when it lies from 0
 					// up to but not including num_Items.
-					if(CheckResultInt(true) >= 0 && CheckResultInt(true) < (int)Type_Character.num_Items){
+					if(CheckResultInt(true) >= 0 && result_Number < (int)Type_Character.num_Items){
 						listener.SoapMessage((int)SoapMessageType.CodeRedeemCorrect);
 						UpdateCharStatus.UnlockCharacter(result_Number);
 						Invoke("RequestCharacters", 0.2f);
@@ -211,6 +214,7 @@ public class SoapService : MonoBehaviour {
 						SuccessfulConnection();
 
 					}else{
+						CancelInvoke("Failed");
 						Failed();
 					}
 					

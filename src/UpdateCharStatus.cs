@@ -14,7 +14,7 @@ public static class UpdateCharStatus {
 	}
 
 	public static void LockCharacter(int index) { 
-		EncryptedPlayerPrefs.SetInt (index.ToString (), EncryptedPlayerPrefs.GetInt (index.ToString ()) - 1);
+		EncryptedPlayerPrefs.SetInt (index.ToString (), Mathf.Max (0, EncryptedPlayerPrefs.GetInt (index.ToString ()) - 1));
 		if (character_status [index] >= 1) {
 			character_status [index]--;
 		}

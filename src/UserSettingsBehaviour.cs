@@ -344,6 +344,10 @@ public class UserSettingsBehaviour : MonoBehaviour, I_SoapEvent {
         actionType = type_UserAction.requestRanking;
 
         ResetRanking ();
+        if (lastRankingGame != (int) GameOptions.GetGameToLoad ()) {
+            ResetRankingString ();
+            lastRankingGame = (int) GameOptions.GetGameToLoad ();
+        }
         if (ranking_Top10) {
             if (lastRankingTop10 == string.Empty) {
                 //**********************************SOAP CONNECTION
@@ -584,10 +588,10 @@ public class UserSettingsBehaviour : MonoBehaviour, I_SoapEvent {
                         int auxIndex = 0;
                         if ((positionPlayerInRanking > 12) && ((positionPlayerInRanking + 15) < splitStr.Length)) {
                             auxIndex = positionPlayerInRanking - 13;
-                        } else if ((positionPlayerInRanking > 12) && ((positionPlayerInRanking + 15) < splitStr.Length)) {
+                        } else if ((positionPlayerInRanking > 12) && ((positionPlayerInRanking + 15) >= splitStr.Length)) {
                             auxIndex = positionPlayerInRanking - (splitStr.Length - positionPlayerInRanking - 1);
                         }
-                        for (int i = 0; i < splitStr.Length; i += 3) {
+                        for (int i = 0; i < 33 && auxIndex + i < splitStr.Length; i += 3) {
                             newScore = Instantiate (score_pf, Vector3.zero, Quaternion.identity) as GameObject;
                             newScore.transform.SetParent (panel_SelectRanking.transform);
                             newScore.transform.localScale = Vector3.one;

@@ -57,7 +57,8 @@ public class pentagon_creator : MonoBehaviour {
 	/// ignored.
 	/// </summary>
 	public void UpdatePentagon(Vector3[] pos){
-		// A new Mesh is built on every call and the previous one is left unreferenced here.
+		// A new Mesh is built on every call and the previous one is destroyed.
+		Destroy(mesh);
 		mesh = new Mesh();
 		
 		vertex_list[0] = pos[0];

@@ -206,6 +206,7 @@ namespace UnityEngine
 		/// <summary>Rounds halves to the even neighbour, as the engine does.</summary>
 		public static float Round(float f) { return (float)Math.Round(f); }
 		public static float Max(float a, float b) { return a > b ? a : b; }
+		public static int Max(int a, int b) { return a > b ? a : b; }
 		public static float Min(float a, float b) { return a < b ? a : b; }
 		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
 		public static float Clamp(float v, float min, float max) { return v < min ? min : (v > max ? max : v); }

@@ -31,6 +31,7 @@ public class BrandingTests
 		Assert.True(TestHost.Shown("[error] COUNTRY DETECTED: Germany"));
 		Assert.Equal(TypeCountry.Chile, config.country);
 		Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "ball.png")));
+		Assert.DoesNotContain(TestHost.Lines, l => l.StartsWith("[exception]"));
 	}
 
 	[Fact]

@@ -36,6 +36,15 @@ public class CodesAndRankingTests
 		TestHost.Input("press Button_Top10", "wait 1", "press Button_Ranking_Back", "press Button_Ranking_Skill", "wait 1");
 		rows = TestHost.Find("Content_Ranking_Skill").GetComponentsInChildren<ScoreCFG>();
 		Assert.Equal(new[] { "1 irene 2400", "2 marcos 1800" }, rows.Select(r => r.Position.text + " " + r.Player.text + " " + r.Score.text));
+
+		// Twelve ranked in velocity: far down the list, the player sees the eleven rows around their own.
+		System.Func<string[]> positions = () => TestHost.Find("Content_Ranking_Velocity").GetComponentsInChildren<ScoreCFG>().Select(r => r.Position.text).ToArray();
+		GameOptions.SetNickName("elena");
+		TestHost.Input("press Button_Ranking_Back", "press Button_Ranking_Velocity", "wait 1");
+		Assert.Equal(Enumerable.Range(2, 11).Select(p => p.ToString()), positions());
+		GameOptions.SetNickName("lucia");
+		TestHost.Input("press Button_Personal", "wait 1");
+		Assert.Equal(Enumerable.Range(6, 7).Select(p => p.ToString()), positions());
 	}
 
 	[Fact]

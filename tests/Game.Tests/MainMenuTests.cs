@@ -15,6 +15,7 @@ public class MainMenuTests
 		Assert.Null(TestHost.Find("Panel_Welcome"));
 		Assert.True(TestHost.Find<Toggle>("Toggle_MusicOff").isOn);
 		Assert.False(TestHost.Find<AudioSource>("Music").enabled);
+		Assert.Equal(-1, Screen.sleepTimeout);
 
 		GameOptions.SetMenuToShowOnInit(Type_Menu_To_Load.characters);
 		TestHost.Load("main");
