@@ -860,7 +860,7 @@ public class GoalKeeperGameControl : NetGKGameControl, I_SoapEvent
 
                     Debug.LogError(Network.InitializeServer(2, net_data.my_net_port, !Network.HavePublicAddress()));
 
-                    GameOptions.SetPlayer1Name(shooters_list[Mathf.FloorToInt(UnityEngine.Random.Range(0, shooters_list.Length-1))]);
+                    GameOptions.SetPlayer1Name(shooters_list[Mathf.FloorToInt(UnityEngine.Random.Range(0, shooters_list.Length))]);
                     MasterServer.RegisterHost(GetGameName(), GameOptions.focus_game_name, GameOptions.GetPlayer1Name());
 
                     Debug.LogError(Network.peerType);
@@ -1086,6 +1086,9 @@ public class GoalKeeperGameControl : NetGKGameControl, I_SoapEvent
     /// </summary>
     void OnFailedToConnect(NetworkConnectionError error)
     {
+        // The failed join is counted and the search goes on from a clean status.
+        net_status = Type_Net_Status.waiting_data;
+        net_hotlist_check_number++;
 
         if (net_hotlist_check_number >= GameOptions.max_checks_to_change_net_mode)
         {
@@ -1146,7 +1149,11 @@ public class GoalKeeperGameControl : NetGKGameControl, I_SoapEvent
     [RPC]
     void StartGame()
     {
-        StartGameMessage();
+        // In competitive games the server has already started in SuccessfulConnection.
+        if (GameOptions.GetNetGameStyle() != Type_Net_Game_Style.competitive_game)
+        {
+            StartGameMessage();
+        }
     }
 
     /// <summary>
@@ -1159,9 +1166,11 @@ public class GoalKeeperGameControl : NetGKGameControl, I_SoapEvent
             if (accumulated_Time == 0.0f)
             {
                 accumulated_Time = Time.time + time_To_Send_Score;
+                Invoke("FailedConnection", time_To_Send_Score);
             }
-            else if (accumulated_Time < Time.time)
+            else if (accumulated_Time <= Time.time)
             {
+                accumulated_Time = 0.0f;
                 if (Network.isServer)
                 {
                     soap_Service_Script.SendResultHost(

@@ -18,7 +18,7 @@ public class GoalkeeperJump : MonoBehaviour {
 
 	void init () {
 		origin = transform.position;
-		int rnd = (int)(Random.value*(float)destinies.Length);
+		int rnd = Random.Range(0, destinies.Length);
 		destiny = destinies[rnd].position;
 		anchor = anchors[rnd].position;
 		timeFactor = 1f/timesToComplete[rnd];

@@ -94,6 +94,7 @@ public class Goalkeeper_level3 : GoalKeeper
             if (catches_ball)
             {
                 position_to_perform_stop = ball.transform.position;
+                floor_destiny = new Vector3(position_to_perform_stop.x, 0.0f, position_to_perform_stop.z);
             }
             else
             {
@@ -213,13 +214,12 @@ public class Goalkeeper_level3 : GoalKeeper
             ball.transform.position = hand_to_use.transform.position;
             if (accumulated_time >= 1.0f)
             {
-                // The catching slide starts from ball_destiny, not from the teleport point, so a
-                // ball that drifted from its prediction causes a jump.
-                player_to_move.position = Vector3.Lerp(ball_destiny, floor_destiny, 1.0f);
+                // The catching slide starts from the teleport point, where the ball was caught.
+                player_to_move.position = Vector3.Lerp(position_to_perform_stop, floor_destiny, 1.0f);
             }
             else
             {
-                player_to_move.position = Vector3.Lerp(ball_destiny, floor_destiny, accumulated_time);
+                player_to_move.position = Vector3.Lerp(position_to_perform_stop, floor_destiny, accumulated_time);
             }
         }
         else

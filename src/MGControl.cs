@@ -576,7 +576,8 @@ public class MGControl : NetGKGameControl, I_SoapEvent
 		// shot name before loading.
 		if (super_shoot_name == "SuperShootRandom") 
 		{
-			super_shoot_name = GetRandomSuperShoot ();
+			// A replayed rival shot shows the super shot the rival rolled.
+			super_shoot_name = (type_mode == Type_Mode.versus_net && !checking_local_shoot) ? last_shoot_data.super_shoot_name : GetRandomSuperShoot ();
 		}
         if (type_mode == Type_Mode.versus_net)
         {
@@ -971,12 +972,12 @@ public class MGControl : NetGKGameControl, I_SoapEvent
     void StartGame()
     {
         // In competitive games the client sends StartGame from SuccessfulConnection, after the
-        // server has already loaded characters there, so loading again is skipped.
+        // server has already loaded characters and started there, so both are skipped.
         if (GameOptions.GetNetGameStyle() != Type_Net_Game_Style.competitive_game)  
         {
             LoadCharacters();
+            StartGameMessage();
         }
-        StartGameMessage();
     }
 
     [RPC]
@@ -1022,6 +1023,8 @@ public class MGControl : NetGKGameControl, I_SoapEvent
 
     void OnFailedToConnect(NetworkConnectionError error)
     {
+        net_status = Type_Net_Status.waiting_data;
+        net_hotlist_check_number++;
         if (net_hotlist_check_number >= GameOptions.max_checks_to_change_net_mode)
         {
             // A failed join counts toward the same limit as empty polls, so repeated failures
@@ -1042,7 +1045,9 @@ public class MGControl : NetGKGameControl, I_SoapEvent
     void OnPlayerDisconnected()
     {
         Debug.LogError("Finish Game");
-        ShowFinalScoreBoard();
+        // After the match has ended the scoreboard is already shown and the result sent.
+        if (!final_Game)
+            ShowFinalScoreBoard();
     }
 
     void OnFailedToConnectToMasterServer(NetworkConnectionError info)
@@ -1072,17 +1077,19 @@ public class MGControl : NetGKGameControl, I_SoapEvent
 
     public void FailedConnection()
     {
-        // Score resend retry. The first failure sets a deadline 15 seconds ahead, and a failure
-        // after that deadline resends. A failure before the deadline clears it, so the wait starts
-        // over on the next failure.
+        // Score resend retry. The first failure sets a deadline 15 seconds ahead and calls this
+        // again then, which resends. A failure before the deadline clears it, so the wait starts
+        // over on the next call.
         if (total_round >= rounds)
         {
             if (accumulated_Time == 0)
             {
                 accumulated_Time = Time.time + time_To_Send_Score;
+                Invoke("FailedConnection", time_To_Send_Score);
             }
-            else if (accumulated_Time < Time.time)
+            else if (accumulated_Time <= Time.time)
             {
+                accumulated_Time = 0;
                 if (Network.isServer)
                 {
                     soap_Service_Script.SendResultHost(GameOptions.GetIdUser(), GameOptions.GetIdUserOtherPlayer(), (int)GameOptions.GetGameToLoad(), GameOptions.GetDate(), (int)score_handler.scores[0], (int)score_handler.scores[1]);

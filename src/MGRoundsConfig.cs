@@ -37,6 +37,9 @@ public string Serialize()
 }
 public static MGRoundsConfig Deserialize(string serializedData)
 {
-	return serializer.Deserialize(new StringReader(serializedData)) as MGRoundsConfig;
+	XmlReaderSettings settings=new XmlReaderSettings();
+	// With no resolver, received XML cannot pull in external entities or DTDs.
+	settings.XmlResolver=null;
+	return serializer.Deserialize(XmlReader.Create(new StringReader(serializedData),settings)) as MGRoundsConfig;
 }
 }

@@ -113,6 +113,9 @@ public override void SetNetShootResult(Type_MGShoot_Result result,float seconds_
 	{
 	case Type_MGShoot_Result.goal:
 		Debug.LogError("SIMULATE GOAL");
+		// No trigger runs on a replay, so the goal's result and time are set here.
+		this.result=result;
+		time_metter=seconds_to_result;
 		Invoke("Goal",seconds_to_result);
 		break;
 	case Type_MGShoot_Result.goalkeeper:
@@ -385,6 +388,7 @@ public override void BallHittedByGoalKeeper()
 	// Only a ball still in flight bounces back; a later touch only changes the result.
 	if(status==Type_MainGame_Ball_Status.to_hit_target)
 	{
+		time_metter=Time.time-time_metter;
 		Debug.LogError(fail_animation);
 		anim.CrossFade(fail_animation);
 		Invoke("IdleAnimation",anim[fail_animation].length);

@@ -32,7 +32,9 @@ void Start()
 		break;
 	}
 	status=Type_Main_Game_Status.getting_shoot_input;
-	StartGame();
+	// A network match starts once the rival is ready (NotifyReady).
+	if(type_mode!=Type_Mode.versus_net)
+		StartGame();
 }
 
 void Update()

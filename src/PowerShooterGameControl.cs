@@ -300,6 +300,8 @@ public class PowerShooterGameControl : NetGameControl, I_SoapEvent
 
     public void AfkPlayer()
     {
+        // A timeout left pending once the match is over, or once this player has finished, ends nothing.
+        if (final_Game || players_finished[0]) return;
         Debug.Log("DISCONNECTED");
         final_Game = true;
         ShowFinalScoreBoard();
@@ -699,6 +701,9 @@ public class PowerShooterGameControl : NetGameControl, I_SoapEvent
     }
 
 	void OnFailedToConnect(NetworkConnectionError error) {
+		// The failed join is counted and the search goes on from a clean status.
+		net_status = Type_Net_Status.waiting_data;
+		net_hotlist_check_number++;
 		// A failed connection either switches roles or searches again, depending on how many polls
 		// have been used.
 		if (net_hotlist_check_number >= GameOptions.max_checks_to_change_net_mode){
@@ -733,7 +738,9 @@ public class PowerShooterGameControl : NetGameControl, I_SoapEvent
 	/* End Networking */
 
 	[RPC] void StartGame(){
-		StartGameMessage();
+		// In competitive games the server has already started in SuccessfulConnection.
+		if (GameOptions.GetNetGameStyle() != Type_Net_Game_Style.competitive_game)
+			StartGameMessage();
 	}
 
     #region PopUps Functions
@@ -741,18 +748,20 @@ public class PowerShooterGameControl : NetGameControl, I_SoapEvent
     //PopUp: Conection Failed
     public void FailedConnection()
     {
-        // On the first call this only arms a 15-second deadline; a later call sends the result if
-        // the deadline has passed and otherwise clears it.
-        if (total_round >= rounds)
+        // After the match, the first call arms a 15-second deadline and calls this again then; a
+        // later call sends the result if the deadline has passed and otherwise clears it.
+        if (final_Game)
         {
             if (accumulated_Time == 0)
             {
                 accumulated_Time = Time.time + time_To_Send_Score;
+                Invoke("FailedConnection", time_To_Send_Score);
             }
             else
             {
-                if (accumulated_Time < Time.time)
+                if (accumulated_Time <= Time.time)
                 {
+                    accumulated_Time = 0;
                     if (Network.isServer)
                     {
                         soap_Service_Script.SendResultHost(GameOptions.GetIdUser(), GameOptions.GetIdUserOtherPlayer(), (int)GameOptions.GetGameToLoad(), GameOptions.GetDate(), (int)score_handler.scores[0], (int)score_handler.scores[1]);

@@ -660,6 +660,9 @@ public class SharpShooterGameControl : NetGameControl,I_SoapEvent {
 	}
 	
 	void OnFailedToConnect( NetworkConnectionError error ) {
+		// The failed join is counted and the search goes on from a clean status.
+		net_status = Type_Net_Status.waiting_data;
+		net_hotlist_check_number++;
 		if( net_hotlist_check_number >= GameOptions.max_checks_to_change_net_mode ){
 			// cambio a modo servidor
 			TryToConnect();

@@ -305,6 +305,9 @@ public class game_control_full : NetGameControl, I_SoapEvent
     }
 	
 	void OnFailedToConnect(NetworkConnectionError error) {
+		// The failed join is counted and the search goes on from a clean status.
+		net_status = Type_Net_Status.waiting_data;
+		net_hotlist_check_number++;
 		if (net_hotlist_check_number >= GameOptions.max_checks_to_change_net_mode) {
 			TryToConnect();
 		

@@ -60,6 +60,9 @@ public class NetworkTests
 			Assert.True(mg.score_handler.scores[0] > 0 && mg.score_handler.scores[1] > 0);
 			Assert.Equal("[error] FINAL SCORE PLAYER1: " + mg.score_handler.scores[1] + " FINAL SCORE PLAYER2: " + mg.score_handler.scores[0], finals[1]);
 		}
+		// The rival leaving after the end shows no second scoreboard.
+		EngineHost.Run(5f);
+		Assert.Single(TestHost.Lines, l => l.StartsWith("[error] FINAL SCORE"));
 	}
 
 	[Fact]
@@ -72,6 +75,8 @@ public class NetworkTests
 			PlayFreeKickMatch(rival);
 			MGControl mg = TestHost.Find<MGControl>("MGControl");
 			int mine = (int)mg.score_handler.scores[0], theirs = (int)mg.score_handler.scores[1];
+			// The host started once, on the room's creation, not again on the guest's start.
+			Assert.Single(TestHost.Lines, l => l == "[show] Message_Starting");
 			EngineHost.Run(5f);
 			TestHost.Menu(Type_Menu_To_Load.start);
 			TestHost.Input("press Button_Ranking", "press Button_Ranking_FreeKick", "wait 1");
@@ -99,6 +104,28 @@ public class NetworkTests
 		}
 	}
 
+	[Theory]
+	[InlineData("GAME_FREEKICK", Type_Game_To_Load.game, "FreeKick")]
+	[InlineData("GAME_GOALKEEPER", Type_Game_To_Load.mental, "GoalKeeper")]
+	[InlineData("GAME_POWERSHOOTER", Type_Game_To_Load.power, "Power")]
+	[InlineData("GAME_SHARPSHOOTER", Type_Game_To_Load.precision, "Precision")]
+	[InlineData("GAME_VELOCITY", Type_Game_To_Load.velocity, "Velocity")]
+	public void AJoinRefusedForAWrongPasswordCountsTowardHostingOnesOwnGame(string scene, Type_Game_To_Load game, string button)
+	{
+		TestHost.Start();
+		using (PlayerProcess owner = new PlayerProcess("main", "GAME_TIME_SCALE", Pace))
+		{
+			owner.RegisterAndLogIn(TestHost.NewNick());
+			owner.Input("press Button_Play", "press Button_" + button, "press Button_Online", "press Button_Private", "type Input_Name_Private_Room room",
+				"type Input_Password_Private_Room secret", "press Button_PrivateRoom", "press Button_3D", "press icon_nrm_portugal_01", "press Button_Select", "tap 10 10", "press Button_GK3", "wait 2", "wait 30");
+			owner.WaitFor(l => l == "[error] NoError");
+			GameOptions.private_game_name = "room" + game;
+			GameOptions.private_game_password = "wrong";
+			// With a limit of one look, the refused join alone makes this player host.
+			Host(scene, game, Type_Net_Game_Style.private_game);
+		}
+	}
+
 	[Fact]
 	public void ThePrototypeTurnGameConnectsByItsButtonsAndEachSideReplaysTheRivalsShot()
 	{
@@ -115,8 +142,8 @@ public class NetworkTests
 			client.Input("wait 0.5", "press Client Connect");
 			client.WaitFor(l => l == "[error] Rival ready");
 			server.WaitFor(l => l == "[error] Rival ready");
-			server.Input("swipe 640 150 640 250 0.15");
-			client.Input("swipe 640 150 640 250 0.15");
+			server.Input("wait 2", "swipe 640 150 640 250 0.15");
+			client.Input("wait 2", "swipe 640 150 640 250 0.15");
 			server.WaitFor(l => l == "[error] Replaying rival shoot");
 			client.WaitFor(l => l == "[error] Replaying rival shoot");
 		}
