@@ -71,6 +71,8 @@ public class BallMissed : MonoBehaviour {
 		}
 		else {
 			rotateBall.enabled = false;
+			// Update stops here, so the notification is scheduled once.
+			enabled = false;
 
 			// reposicionar correctamente al sacarla del suelo
 			Vector3 correctedPos = ballController.transform.position;
@@ -90,7 +92,7 @@ public class BallMissed : MonoBehaviour {
 
 
 	private Vector3 getAnchorPoint (Vector3 origin, Vector3 destiny, float multiplier) {
-		Vector3 anchor = Vector3.Slerp(origin, destiny, 0.5f);
+		Vector3 anchor = Vector3.Lerp(origin, destiny, 0.5f);
 		anchor.y += baseHeight*multiplier;
 		return anchor;
 	}

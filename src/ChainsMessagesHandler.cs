@@ -17,7 +17,8 @@ public class ChainsMessagesHandler : MonoBehaviour {
 		messageLabel.text = message.ToString();
 		multiplierLabel.text = "x" + multiplier.ToString();
 
-		// Each call schedules a hide; an earlier pending hide can close a newer message early.
+		// Each call schedules a hide for its own message, in place of an earlier pending one.
+		CancelInvoke("hideComboBlock");
 		Invoke("hideComboBlock", messageLifeTime);
 	}
 

@@ -104,6 +104,7 @@ public class PowerShootingControl : MonoBehaviour
 							power_bar.SetChain(multiplier);
 							ApplyForceToShoot(power_meter, 0);
 							this.enabled = false;
+							break;
 						}
 					}
 				}
@@ -117,6 +118,7 @@ public class PowerShootingControl : MonoBehaviour
 							power_bar.SetChain(multiplier);
 							ApplyForceToShoot(power_meter, 0);
 							this.enabled = false;
+							break;
 						}
 					}
 				}

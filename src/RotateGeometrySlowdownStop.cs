@@ -23,25 +23,25 @@ public class RotateGeometrySlowdownStop : MonoBehaviour {
 	/// after seconds_to_finish more; seconds_to_finish must not be 0.
 	/// </summary>
 	public void StartRotation (float accumulated_time_to_start, float seconds_to_finish) {
+		// A new run replaces the timed calls of an earlier one.
+		CancelInvoke ();
 		slowdown = false;
 		initial_rotation_per_second = new Vector3(
 			Random.Range(min_max_speed_per_second.x, min_max_speed_per_second.y),
 			Random.Range(min_max_speed_per_second.x, min_max_speed_per_second.y),
 			0);
-		// The slowdown lerps from initial_rotation_per_second, a separate random pick, so the
-		// speed can jump when it begins.
 		current_rotation_per_second = new Vector3(
 			Random.Range(min_max_speed_per_second.x, min_max_speed_per_second.y),
 			Random.Range(min_max_speed_per_second.x, min_max_speed_per_second.y),
 			0);
+		// The slowdown lerps from the speed the geometry spins at, so it starts without a jump.
+		initial_rotation_per_second = current_rotation_per_second;
 		enabled = true;
 		accumulated_time = 0;
 		// Scales elapsed time so the lerp factor hits 1 after seconds_to_finish, e.g. 2 s gives
 		// 0.5 per second.
 		time_multiplier = 1f / seconds_to_finish;
 		Invoke ("StartStop", accumulated_time_to_start);
-		// Calling StartRotation again before these fire leaves the earlier Invokes pending, which
-		// can stop the new run early.
 		Invoke ("StopFinished", accumulated_time_to_start + seconds_to_finish);
 	}
 	

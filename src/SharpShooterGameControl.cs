@@ -420,9 +420,10 @@ public class SharpShooterGameControl : NetGameControl,I_SoapEvent {
 						final_Game = true;
 						Invoke("ShowFinalScoreBoard" , 3 );
 					} else {
-						// On the network the scoreboard waits until RemoteShootData has received
-						// matching counts from both sides.
+						// On the network the rival's shots of the last round have all been received
+						// and replayed by now, so the scoreboard shows as in a local game.
 						final_Game = true;
+						Invoke("ShowFinalScoreBoard" , 3 );
 					}
 				} else{
 					NextPlayerTurn();

@@ -133,15 +133,18 @@ public class SkillInputController : MonoBehaviour
 		// Compares the mouse position, not a touch, against the swipe start.
 		if (Vector2.Distance(Input.mousePosition, this.initial_position) >= this.min_distance_to_shoot)
 		{
+			// The turn is spent, so the touch's end shoots no second time.
+			this.player_State = PlayerState.wait;
 			this.ExecuteShoot();
 		}
 	}
 
 	public void ExecuteShoot()
 	{
-		// Reads the first touch, so it needs at least one active touch; a positive x movement
-		// gives value 1, otherwise 0.
-		Type_SkillGame_Direction kick_Direction = (Type_SkillGame_Direction)((!(Input.touches[0].position.x - this.initial_position.x > 0f)) ? 0 : 1);
+		// Reads the touch on this player's share of the screen; a positive x movement gives value
+		// 1, otherwise 0.
+		Touch touch = Array.Find(Input.touches, t => this.screenWidth.isInRange(t.position.x));
+		Type_SkillGame_Direction kick_Direction = (Type_SkillGame_Direction)((!(touch.position.x - this.initial_position.x > 0f)) ? 0 : 1);
 		this.ballController.PerformShoot(kick_Direction);
 		this.shooting = false;
 	}

@@ -78,7 +78,7 @@ public class powershoot_ball_movement : MonoBehaviour {
 
 		// Last-step velocity of the path, scaled up, used to keep the ball drifting for one frame
 		// after arrival.
-		free_movement = ( ( 100 / dist ) * seconds_per_unit  ) * ( ( Bezier.CCBezier3( ini , anchor , dest , 1.0f ) ) - ( Bezier.CCBezier3( ini , anchor , dest , 0.99f ) ) );
+		free_movement = ( 100 / ( dist * seconds_per_unit ) ) * ( ( Bezier.CCBezier3( ini , anchor , dest , 1.0f ) ) - ( Bezier.CCBezier3( ini , anchor , dest , 0.99f ) ) );
 
 		// When the swing is already playing, it restarts from frame zero and the pending
 		// BackToIdle is cancelled so the old timer can't cut the new swing short.

@@ -39,7 +39,7 @@ public class shoot_control : MonoBehaviour {
 	/// Indexed by 5 - precision, so precision must be between 1 and 5; a higher precision gives a
 	/// smaller sideways and height spread.
 	/// </summary>
-	private float[] height_multiplier = new float[]{0.007f, 0.0065f, 0.006f, 0.0055f, 0.005f};
+	private float[] height_multiplier = new float[]{0.005f, 0.0055f, 0.006f, 0.0065f, 0.007f};
 	
 	private float height_anchor_multiplier = 0.001f;
 	

@@ -5,13 +5,13 @@ public class FreeKickTests
 {
 	const string Shot = "swipe 640 150 640 250 0.15";
 
-	static MGControl Start(Type_Mode mode, int seed)
+	static MGControl Start(Type_Mode mode, int seed, string player1 = "nrm_portugal_01")
 	{
 		TestHost.Start();
 		UnityEngine.Random.seed = seed;
 		GameOptions.SetGameMode(mode);
 		GameOptions.SetCameraMode(Type_Camera.Normal);
-		GameOptions.SetPlayer1Name("nrm_portugal_01");
+		GameOptions.SetPlayer1Name(player1);
 		GameOptions.SetPlayer2Name("big_germany_01");
 		GameOptions.SetGK1Name("GoalKeeperLevel3");
 		TestHost.Load("GAME_FREEKICK");
@@ -35,6 +35,20 @@ public class FreeKickTests
 	}
 
 	[Fact]
+	public void AMorePreciseShooterLiftsTheSameSwipeLessForItsSensitivity()
+	{
+		System.Func<string, int, float> lift = (shooter, precision) =>
+		{
+			MGControl mg = Start(Type_Mode.cpu, 1, shooter);
+			shoot_control aim = mg.input_control.shoot_controller;
+			TestHost.Input(Shot);
+			return (aim.destiny_point.position.y - aim.initial_destiny_point.position.y) / mg.lv_player_sensibility[precision - 1].y;
+		};
+		// The example's women have precision 3, its normal builds 2.
+		Assert.True(lift("wmn_argelia_01", 3) < lift("nrm_portugal_01", 2));
+	}
+
+	[Fact]
 	public void TwoPlayersOnOneDeviceTakeTurns()
 	{
 		MGControl mg = Start(Type_Mode.versus_local, 1);
@@ -55,11 +69,12 @@ public class FreeKickTests
 		for (int i = 0; i < 8; i++)
 		{
 			float before = mg.score_handler.scores[0];
+			int faces = TestHost.Lines.FindAll(l => l == "[show] SuperShot_P1").Count;
 			TestHost.Input(Shot, "wait 0.2");
-			bool superShot = TestHost.Find("SuperShootFire") != null || TestHost.Find("SuperShootHover") != null || TestHost.Find("SuperShootMirage") != null
-				|| TestHost.Find("SuperShootPinPoint") != null || TestHost.Find("SuperShootSonic") != null;
-			bool catches = !superShot && mg.goal_keeper.gameObject.activeSelf && mg.goal_keeper.catches_ball;
+			bool catches = mg.goal_keeper.gameObject.activeSelf && mg.goal_keeper.catches_ball;
 			TestHost.Input("wait 3");
+			// A super shot (its shooter's face shows) passes the keeper.
+			catches &= TestHost.Lines.FindAll(l => l == "[show] SuperShot_P1").Count == faces;
 			if (catches) { saves++; Assert.Equal(before, mg.score_handler.scores[0]); }
 		}
 		Assert.True(saves > 0);

@@ -87,20 +87,60 @@ public class NetworkTests
 	}
 
 	[Theory]
-	[InlineData("GAME_GOALKEEPER", Type_Game_To_Load.mental, "GoalKeeper")]
-	[InlineData("GAME_POWERSHOOTER", Type_Game_To_Load.power, "Power")]
-	[InlineData("GAME_SHARPSHOOTER", Type_Game_To_Load.precision, "Precision")]
-	[InlineData("GAME_SKILL", Type_Game_To_Load.skill, "Skill")]
-	[InlineData("GAME_VELOCITY", Type_Game_To_Load.velocity, "Velocity")]
-	public void EveryOtherGameConnectsAndBothSidesStartOnTheRivalsReady(string scene, Type_Game_To_Load game, string button)
+	[InlineData("GAME_GOALKEEPER", Type_Game_To_Load.mental, "GoalKeeper", false)]
+	[InlineData("GAME_POWERSHOOTER", Type_Game_To_Load.power, "Power", false)]
+	[InlineData("GAME_SHARPSHOOTER", Type_Game_To_Load.precision, "Precision", false)]
+	[InlineData("GAME_SKILL", Type_Game_To_Load.skill, "Skill", false)]
+	[InlineData("GAME_VELOCITY", Type_Game_To_Load.velocity, "Velocity", false)]
+	[InlineData("GAME_GOALKEEPER", Type_Game_To_Load.mental, "GoalKeeper", true)]
+	[InlineData("GAME_POWERSHOOTER", Type_Game_To_Load.power, "Power", true)]
+	public void EveryOtherGameConnectsAndBothSidesStartOnTheRivalsReady(string scene, Type_Game_To_Load game, string button, bool competitive)
 	{
-		Host(scene, game, Type_Net_Game_Style.non_competitive_game);
-		using (PlayerProcess rival = Join(button, "Friendly", TestHost.NewNick()))
+		Host(scene, game, competitive ? Type_Net_Game_Style.competitive_game : Type_Net_Game_Style.non_competitive_game, competitive ? TestHost.NewNick() : null);
+		using (PlayerProcess rival = Join(button, competitive ? "Competitive" : "Friendly", TestHost.NewNick()))
 		{
 			// This side's game runs while the rival connects and answers.
 			for (int i = 0; i < 120 && !(rival.ShownSince("[text] Message_Starting: Ready...") && TestHost.Shown("[text] Message_Starting: Ready...")); i++) EngineHost.Run(0.5f);
 			Assert.True(rival.ShownSince("[text] Message_Starting: Ready..."));
 			Assert.True(TestHost.Shown("[text] Message_Starting: Ready..."));
+			// A competitive host starts once, on the room's creation, not again on the guest's start.
+			EngineHost.Run(2f);
+			if (competitive) Assert.Single(TestHost.Lines, l => l == "[show] Message_Starting");
+		}
+	}
+
+	[Fact]
+	public void ANetworkSharpShooterMatchEndsOnBothSidesWithTheFinalScore()
+	{
+		Host("GAME_SHARPSHOOTER", Type_Game_To_Load.precision, Type_Net_Game_Style.non_competitive_game);
+		using (PlayerProcess rival = Join("Precision", "Friendly", TestHost.NewNick()))
+		{
+			for (int i = 0; i < 200 && !TestHost.Lines.Any(l => l.StartsWith("[error] FINAL SCORE")); i++)
+			{
+				TestHost.Input(Shot, "wait 1.5");
+				rival.Input(Shot);
+			}
+			SharpShooterGameControl ssg = TestHost.Find<SharpShooterGameControl>("SharpShooterGameControl");
+			Assert.Contains("[error] FINAL SCORE PLAYER1: " + ssg.score_handler.scores[0] + " FINAL SCORE PLAYER2: " + ssg.score_handler.scores[1], TestHost.Lines);
+			rival.WaitFor(l => l == "[error] FINAL SCORE PLAYER1: " + ssg.score_handler.scores[1] + " FINAL SCORE PLAYER2: " + ssg.score_handler.scores[0]);
+		}
+	}
+
+	[Fact]
+	public void ANetworkPowerShooterMatchEndsOnceThoughTheIdleTimeoutWasPending()
+	{
+		Host("GAME_POWERSHOOTER", Type_Game_To_Load.power, Type_Net_Game_Style.non_competitive_game);
+		using (PlayerProcess rival = Join("Power", "Friendly", TestHost.NewNick()))
+		{
+			for (int i = 0; i < 300 && !TestHost.Lines.Any(l => l.StartsWith("[error] FINAL SCORE")); i++)
+			{
+				TestHost.Input("tap 300 300", "wait 1");
+				rival.Input("tap 300 300");
+			}
+			rival.WaitFor(l => l.StartsWith("[error] FINAL SCORE"));
+			// Longer than the idle timeout (20 s) that the last shots left pending.
+			EngineHost.Run(25f);
+			Assert.Single(TestHost.Lines, l => l.StartsWith("[error] FINAL SCORE"));
 		}
 	}
 

@@ -12,11 +12,11 @@ public class SharpShooterTests
 
 	/// <summary>
 	/// The straight upward swipe that aims at a point of the wall, for precision 2: the aim starts at
-	/// (0, 0.5) and one screen pixel moves it 0.049 units sideways and 0.0077 up.
+	/// (0, 0.5) and one screen pixel moves it 0.049 units sideways and 0.0091 up.
 	/// </summary>
 	static string SwipeAt(Vector3 target)
 	{
-		int dx = (int)Mathf.Round(target.x / 0.0491f), dy = (int)Mathf.Round((target.y - 0.5f) / 0.00772f);
+		int dx = (int)Mathf.Round(target.x / 0.0491f), dy = (int)Mathf.Round((target.y - 0.5f) / 0.00912f);
 		return "swipe 640 5 " + (640 + dx) + " " + (5 + dy) + " 0.15";
 	}
 
