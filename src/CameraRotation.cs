@@ -124,7 +124,7 @@ public class CameraRotation : MonoBehaviour {
 				if(Input.GetTouch(0).phase != TouchPhase.Began && Input.GetTouch(1).phase != TouchPhase.Began ){
 					
 					actualDifference = Vector2.Distance(Input.GetTouch(0).position, Input.GetTouch(1).position);
-					fieldOfView = Camera.main.fieldOfView - (beforeDifference-actualDifference)*velocityZoomTouch;
+					fieldOfView = Camera.main.fieldOfView - (actualDifference-beforeDifference)*velocityZoomTouch;
 					
 					if(fieldOfView < minZoom){
 						Camera.main.fieldOfView = minZoom;

@@ -166,7 +166,7 @@ public class ControlStructure : NetGameControl
 
 	void StartGameMessageFinished()
 	{
-		messages_controller.SetMessage(Type_Ingame_Message.shoot);
+		messages_controller.SetMessage(countdown_finished_message);
 		Invoke("QuitMessages",2.0f);
 		switch(type_mode)
 		{

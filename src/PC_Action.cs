@@ -30,7 +30,9 @@ public class PC_Action : CustomScript {
 
 	void Start () {
 		
-		status = Type_PC_Action_Status.initialized;
+		// A deferred Start after the first execution keeps the status that execution set.
+		if (status == Type_PC_Action_Status.waiting)
+			status = Type_PC_Action_Status.initialized;
 		Initialization ();
 	}
 

@@ -27,6 +27,8 @@ public class SG_TweenColor : MonoBehaviour {
 		{
 			if(next != null)
 				next.updateColor(accumulatedTime);
+			else
+				this.renderer.material.color = new Color(to.r, to.g, to.b);
 		}
 		else if(accumulatedTime >= startTime)
 		{

@@ -16,9 +16,8 @@ public class ScaleController : MonoBehaviour {
 		
 		if( Input.GetMouseButtonDown( 0 ) )
 		{
-			// Both halves compare y against Screen.width, not height, so the "lower" band is as
-			// tall as half the screen width.
-			if(Input.mousePosition.x > Screen.width/2f  && Input.mousePosition.y < Screen.width/2f)
+			// The lower half scales the characters; the upper half changes the scene.
+			if(Input.mousePosition.x > Screen.width/2f  && Input.mousePosition.y < Screen.height/2f)
 			{
 				//next
 				foreach(Transform character in characters_to_scale)
@@ -26,7 +25,7 @@ public class ScaleController : MonoBehaviour {
 					character.localScale += (Vector3.one * size_step);
 				}
 			}
-			else if(Input.mousePosition.x < Screen.width/2f && Input.mousePosition.y < Screen.width/2f)
+			else if(Input.mousePosition.x < Screen.width/2f && Input.mousePosition.y < Screen.height/2f)
 			{
 				//prev
 				foreach(Transform character in characters_to_scale)
@@ -42,9 +41,8 @@ public class ScaleController : MonoBehaviour {
 				
 				scene_to_switch[scene_i].gameObject.SetActive(false);
 				scene_i++;
-				// Wraps after five scenes, so scene_to_switch needs at least five entries whatever
-				// its length.
-				if(scene_i>=5) { scene_i = 0; }
+				// Wraps after the last scene.
+				if(scene_i>=scene_to_switch.Length) { scene_i = 0; }
 				scene_to_switch[scene_i].gameObject.SetActive(true);
 			}
 		}

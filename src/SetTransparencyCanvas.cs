@@ -6,10 +6,11 @@ public class SetTransparencyCanvas : PC_Action {
 	public float alpha_value;
 
 	/// <summary>
-	/// Called from Start and on execution; each call reapplies alpha and starts successors.
+	/// Called from Start and on execution; only an execution applies alpha and starts successors.
 	/// </summary>
 	public override void Initialization(){
 
+		if (GetStatus () != Type_PC_Action_Status.executing) return;
 		foreach (CanvasRenderer rend in rends) {
 			rend.SetAlpha (alpha_value);
 		} 

@@ -11,9 +11,8 @@ public class TweenLocalRotationvalue : PC_MustUpdateField {
 	
 	#region UPDATE FUNCTIONS (polimorfica)
 	public override void UpdateField(float val) {		
-		// Slerps the Euler vectors as directions, which is not the same as interpolating each
-		// angle linearly.
-		transform_to_rotate.localEulerAngles = Vector3.Slerp (start, end, val);
+		// Lerps each angle linearly, as the per-axis overload does.
+		transform_to_rotate.localEulerAngles = Vector3.Lerp (start, end, val);
 	}
 	
 	public override void UpdateField(Vector2 val) {		

@@ -15,7 +15,7 @@ public class TweenRotationXZ : PC_MustUpdateField {
 	}
 
 	public override void UpdateField(Vector2 val) {
-		transform_to_rotate.EulerAnglesXZ(Mathf.Lerp(start.eulerAngles.x, end.eulerAngles.x, val.x), Mathf.Lerp(start.eulerAngles.y, end.eulerAngles.y, val.y));
+		transform_to_rotate.EulerAnglesXZ(Mathf.Lerp(start.eulerAngles.x, end.eulerAngles.x, val.x), Mathf.Lerp(start.eulerAngles.z, end.eulerAngles.z, val.y));
 	}
 
 	public override void UpdateField(Vector3 val) {

@@ -10,16 +10,15 @@ public class TweenRotationYZ : PC_MustUpdateField {
 	public Transform end;
 
 	public override void UpdateField(float val) {
-		transform_to_rotate.EulerAnglesYZf(Mathf.Lerp(start.eulerAngles.x, end.eulerAngles.x, val));
+		transform_to_rotate.EulerAnglesYZf(Mathf.Lerp(start.eulerAngles.y, end.eulerAngles.y, val));
 	}
 
 	public override void UpdateField(Vector2 val) {
-		transform_to_rotate.EulerAnglesYZ(Mathf.Lerp(start.eulerAngles.x, end.eulerAngles.x, val.x), Mathf.Lerp(start.eulerAngles.y, end.eulerAngles.y, val.y));
+		transform_to_rotate.EulerAnglesYZ(Mathf.Lerp(start.eulerAngles.y, end.eulerAngles.y, val.x), Mathf.Lerp(start.eulerAngles.z, end.eulerAngles.z, val.y));
 	}
 
 	/// <summary>
-	/// The Vector3 overload uses the y and z angles, while the float and Vector2 overloads read the
-	/// x and y angles.
+	/// The Vector3 overload uses the y and z angles with val.y and val.z.
 	/// </summary>
 	public override void UpdateField(Vector3 val) {
 		transform_to_rotate.EulerAnglesYZ(Mathf.Lerp(start.eulerAngles.y, end.eulerAngles.y, val.y), Mathf.Lerp(start.eulerAngles.z, end.eulerAngles.z, val.z));

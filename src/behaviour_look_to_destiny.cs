@@ -58,9 +58,9 @@ public class behaviour_look_to_destiny : PC_spaceship_behaviour {
 		// LookRotation needs a non-zero direction; a target on the ship's own position gives none.
 		destiny_rot = Quaternion.LookRotation(destiny_position - transform.position);
 
-		// Dot maps to 0 when the rotations match and to 1 at the opposite end, so 180 seconds are
-		// added in full only there; for example min 1, factor 0.5 and 4 s gives 3 s.
-		float time_to_complete = min_seconds + (1 - (Quaternion.Dot(initial_rot, destiny_rot)+1)/2)*seconds_to_complete_180;
+		// The angle maps to 0 when the rotations match and to 1 for a half turn, so 180 seconds are
+		// added in full only there; for example min 1, a 90-degree turn and 4 s gives 3 s.
+		float time_to_complete = min_seconds + (Quaternion.Angle(initial_rot, destiny_rot)/180f)*seconds_to_complete_180;
 		if(time_to_complete > 0){
 			time_multiplier = 1f / time_to_complete;
 		}

@@ -27,6 +27,62 @@ public class ActionChainTests
 		Assert.Equal(1, app_configuration.language);
 		Assert.Equal(1, PlayerPrefs.GetInt("language"));
 	}
+
+	[Fact]
+	public void AFinishedActionStaysFinishedForASynchLaterAndStartsItsSuccessorsOnce()
+	{
+		TestHost.Start();
+		EngineHost.Build(() =>
+		{
+			GameObject chain = new GameObject("chain");
+			SetLanguage first = chain.AddComponent<SetLanguage>();
+			first.language_index = 1;
+			SetTransparencyCanvas fade = chain.AddComponent<SetTransparencyCanvas>();
+			fade.rends = new CanvasRenderer[0];
+			fade.ActionsToActivate = new PC_Action[] { chain.AddComponent<NextMusicState>() };
+			DelayAction delay = chain.AddComponent<DelayAction>();
+			delay.delay = 1f;
+			SynchActions synch = chain.AddComponent<SynchActions>();
+			synch.ActionsToSynch = new PC_Action[] { first };
+			SetLanguage second = chain.AddComponent<SetLanguage>();
+			second.language_index = 2;
+			delay.ActionsToActivate = new PC_Action[] { synch };
+			synch.ActionsToActivate = new PC_Action[] { second };
+			chain.AddComponent<StartActions>().ActionsToActivate = new PC_Action[] { first, fade, delay };
+		});
+		app_configuration.language = 0;
+		app_configuration.sound_status = Type_Sound_Status.on;
+
+		EngineHost.Run(1.5f);
+		Assert.Equal(2, app_configuration.language);
+		Assert.Equal(Type_Sound_Status.mute, app_configuration.sound_status);
+	}
+
+	[Fact]
+	public void RotationTweensTurnTheAxesTheyName()
+	{
+		TestHost.Start();
+		Transform start = new GameObject("start").transform, end = new GameObject("end").transform, turned = new GameObject("turned").transform;
+		end.eulerAngles = new Vector3(10f, 20f, 30f);
+		TweenRotationXZ xz = turned.gameObject.AddComponent<TweenRotationXZ>();
+		xz.transform_to_rotate = turned; xz.start = start; xz.end = end;
+		xz.UpdateField(Vector2.one);
+		Assert.Equal(30f, turned.eulerAngles.z, 2);
+		TweenRotationYZ yz = turned.gameObject.AddComponent<TweenRotationYZ>();
+		yz.transform_to_rotate = turned; yz.start = start; yz.end = end;
+		turned.eulerAngles = Vector3.zero;
+		yz.UpdateField(Vector2.one);
+		Assert.Equal(new Vector3(0f, 20f, 30f), turned.eulerAngles, new Near());
+		turned.eulerAngles = Vector3.zero;
+		yz.UpdateField(1f);
+		Assert.Equal(new Vector3(0f, 20f, 20f), turned.eulerAngles, new Near());
+	}
+
+	class Near : System.Collections.Generic.IEqualityComparer<Vector3>
+	{
+		public bool Equals(Vector3 a, Vector3 b) { return Vector3.Distance(a, b) < 0.01f; }
+		public int GetHashCode(Vector3 v) { return 0; }
+	}
 }
 
 public class TweenAndClickTests
