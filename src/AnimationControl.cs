@@ -24,7 +24,7 @@ public class AnimationControl : MonoBehaviour {
 	
 	public void setAnimation(Animation animations) {
 		
-		anim=animation;
+		anim=animations;
 
 	}
 
@@ -175,11 +175,10 @@ public class AnimationControl : MonoBehaviour {
 	
 	private void hitToFace()
 	{
-		// Starts the clip part-way through. The same value is also subtracted from the delay
-		// below.
+		// Starts the clip part-way through, so the delay below leaves out that part of its length.
 		anim[nameAnimations[3]].normalizedTime=normalizedHitFace;
 		anim.CrossFade(nameAnimations[3],timeCrossFade*inverseSpeed);
-		Invoke("toRun" , (anim[nameAnimations[3]].length-timeCrossFade-normalizedHitFace)*inverseSpeed); //Invoca la funcion toRun (la funcion en unity se escribe "toRun")
+		Invoke("toRun" , (anim[nameAnimations[3]].length-timeCrossFade-normalizedHitFace*anim[nameAnimations[3]].length)*inverseSpeed); //Invoca la funcion toRun (la funcion en unity se escribe "toRun")
 	}
 	
 	private bool startAnimationHit() //If it is not currently hitting

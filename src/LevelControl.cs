@@ -102,9 +102,7 @@ public class LevelControl : MonoBehaviour {
 			gameRulesRefresh.GetComponent<game_rules_refresh>().speed = game_rules.speed;
 			Debug.LogError("Original Speed: " + original_speed + " Percentage: " + percentage_original_speed + " Level: "+ level);
 			
-			// The logged dumbness is read from map_generator, not from oponent_dumbness, which
-			// received the value.
-			Debug.LogError("LEVEL CONFIGURATION:\nMax meters: " + map_generator.GetComponent<game_control>().max_meters +"\nDist (x): " + map_generator.GetComponent<game_control>().dist_obstacles_same_corridor.x + "\nDist (y): "+map_generator.GetComponent<game_control>().dist_obstacles_same_corridor.y + "\nDumbness: "+ map_generator.GetComponent<game_control>().dumbness + "\nSpeed: " + gameRulesRefresh.GetComponent<game_rules_refresh>().speed);
+			Debug.LogError("LEVEL CONFIGURATION:\nMax meters: " + map_generator.GetComponent<game_control>().max_meters +"\nDist (x): " + map_generator.GetComponent<game_control>().dist_obstacles_same_corridor.x + "\nDist (y): "+map_generator.GetComponent<game_control>().dist_obstacles_same_corridor.y + "\nDumbness: "+ oponent_dumbness.GetComponent<game_control>().dumbness + "\nSpeed: " + gameRulesRefresh.GetComponent<game_rules_refresh>().speed);
 		}
 	}
 

@@ -30,7 +30,9 @@ public class PlayerAnimation : MonoBehaviour {
 			// 13.5 is the speed at which clips play at normal rate; speed 27 doubles every clip.
 			speed = newSpeed / 13.5f;
 			foreach(string name in nameAnimations){
-				anim[name].speed = speed;
+				// An empty optional name (the walk) has no clip to speed up.
+				if(name != string.Empty && name != null)
+					anim[name].speed = speed;
 			}	
 		}
 	}

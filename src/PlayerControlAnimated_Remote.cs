@@ -456,9 +456,11 @@ public class PlayerControlAnimated_Remote : MonoBehaviour {
 
 	/// <summary>
 	/// The jump and slide starters do not reset accumulated_time themselves; they rely on the state
-	/// being idle, where setStateToIdle has already set it to 0.
+	/// being idle, where setStateToIdle has already set it to 0. A jump that comes during another
+	/// move ends that move first.
 	/// </summary>
 	void setStateToJump(){
+		if (playerState != PlayerState.idle) setStateToIdle ();
 		soundHolder.GetComponent<AudioControl>().playAudio_Jump();
 		this.gameObject.GetComponent<AnimationControl>().toJump();
 		playerState = PlayerState.toJump;
@@ -522,14 +524,14 @@ public class PlayerControlAnimated_Remote : MonoBehaviour {
 	{
 		// Only recalculates when the speed changes and is not zero. The lateral speed grows with
 		// the game speed, taking 13.5 as the base: for a speed of 27, the factor is 2 and the
-		// multiplier is 2 * 0.5 = 1. The jump and slide rates are read every step from
+		// multiplier is 2 / 0.5 = 4, a turn of a quarter second. The jump and slide rates are read every step from
 		// AnimationControl, so they stay in step with the animation.
 		if (new_velocity != game_rules.speed && game_rules.speed != 0){
 
 			new_velocity = game_rules.speed;
 			weighting_coefficient = new_velocity/13.5f;
 			weighting_coefficient_inverse = 1f/weighting_coefficient;
-			time_multiplier_movement = weighting_coefficient * seconds_to_turn;
+			time_multiplier_movement = weighting_coefficient / seconds_to_turn;
 		}
 
 		time_multiplier_jump = this.transform.GetComponent<AnimationControl>().timeMult_ToPlayToJump;

@@ -351,11 +351,11 @@ public class PlayerControlAnimated_Remote_Jose : MonoBehaviour {
 	}
 
 	private void checkKeyboard(){
-		// The lane checks stop a move toward the lane the runner is already in. The right move is
-		// not chained with else, so in one frame a right move can be followed by a jump or slide.
+		// The lane checks stop a move toward the lane the runner is already in. The keys form one
+		// else-chain, so one action starts per frame.
 		if (Input.GetKeyDown (KeyCode.Keypad6) && playerCorridorSituation == PlayerCorridorSituation.left) {
 			moveToRight ();
-		}
+		} else
 		if (Input.GetKeyDown (KeyCode.Keypad4) && playerCorridorSituation == PlayerCorridorSituation.right) {
 			moveToLeft ();
 		} else

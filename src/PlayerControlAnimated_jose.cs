@@ -137,9 +137,8 @@ public class PlayerControlAnimated_jose : MonoBehaviour {
 
 	void checkKeyboard () {
 
-		// Right is only checked in the left lane, and left only in the right lane; the other keys
-		// are else-branches of the left check, so at most one action per frame after a right turn
-		// may still fire.
+		// Right is only checked in the left lane, and left only in the right lane; the keys form one
+		// else-chain, so one action starts per frame.
 		if (Input.GetKeyDown (KeyCode.RightArrow) && playerCorridorSituation == PlayerCorridorSituation.left) {
 			// Every action is logged with the controller's current meters before the movement
 			// starts.
@@ -147,7 +146,7 @@ public class PlayerControlAnimated_jose : MonoBehaviour {
 				gameController.GetComponent<game_control>().eventListLogger.Add(eventListToSend);
 			moveToRight ();
 		}
-		if (Input.GetKeyDown (KeyCode.LeftArrow) && playerCorridorSituation == PlayerCorridorSituation.right) {
+		else if (Input.GetKeyDown (KeyCode.LeftArrow) && playerCorridorSituation == PlayerCorridorSituation.right) {
 			eventListToSend = new eventList_control(gameController.GetComponent<game_control>().meters, eventList.player_turn_left);
 				gameController.GetComponent<game_control>().eventListLogger.Add(eventListToSend);		
 			moveToLeft ();

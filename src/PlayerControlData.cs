@@ -669,7 +669,7 @@ public class PlayerControlData : MonoBehaviour
 
 		
 	//funcion para rellenar el collider de los player
-	public void assign_boxcollider(FenotypeType type, BoxCollider col){
+	public void assign_boxcollider(FenotypeType type, ref BoxCollider col){
 		switch (type) {
 		
 		case FenotypeType.fenotype0:

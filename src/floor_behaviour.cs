@@ -50,7 +50,7 @@ public class floor_behaviour : MonoBehaviour {
 		}
 		else
 		{
-			MoveTextureOffset(new Vector2(speed,0)*Time.deltaTime);
+			MoveTextureOffset(renderer.material.mainTextureOffset + new Vector2(speed,0)*Time.deltaTime);
 		}
 	}
 

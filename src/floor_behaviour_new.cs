@@ -45,7 +45,7 @@ public class floor_behaviour_new : MonoBehaviour {
 		}
 		else
 		{
-			MoveTextureOffset(new Vector2(speed,0)*Time.deltaTime);
+			MoveTextureOffset(renderer.material.mainTextureOffset + new Vector2(speed,0)*Time.deltaTime);
 		}
 	}
 

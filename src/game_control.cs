@@ -418,7 +418,7 @@ public class game_control : MonoBehaviour {
 								else
 								{//no ha llegado el momento de saltar ni de cambiar de corredor
 									currentMeters=o.distance;
-									keepChanging=false;
+									keepChanging=true;
 								}
 							}
 							break;
@@ -481,7 +481,7 @@ public class game_control : MonoBehaviour {
 								else
 								{
 									currentMeters=o.distance;
-									keepChanging=false;
+									keepChanging=true;
 								}
 							}
 							else if(o.corridor==1)
@@ -1392,10 +1392,10 @@ public class game_control : MonoBehaviour {
 					switch ( playerConnection)
 					{
 					case PlayerConnectionType.local:
-							goal= (GameObject) Instantiate(goal1player_prefab,new Vector3(creation_gizmos[1].transform.position.x+creation_gizmos[0].transform.position.x/2F, creation_gizmos[0].transform.position.y, creation_gizmos[0].transform.position.z), Quaternion.identity);
+							goal= (GameObject) Instantiate(goal1player_prefab,new Vector3((creation_gizmos[1].transform.position.x+creation_gizmos[0].transform.position.x)/2F, creation_gizmos[0].transform.position.y, creation_gizmos[0].transform.position.z), Quaternion.identity);
 						break;
 					default:
-							goal= (GameObject) Instantiate(goal1player_prefab,new Vector3(creation_gizmos[0].transform.position.x+creation_gizmos[1].transform.position.x/2F, creation_gizmos[0].transform.position.y, creation_gizmos[0].transform.position.z), Quaternion.identity);
+							goal= (GameObject) Instantiate(goal1player_prefab,new Vector3((creation_gizmos[0].transform.position.x+creation_gizmos[1].transform.position.x)/2F, creation_gizmos[0].transform.position.y, creation_gizmos[0].transform.position.z), Quaternion.identity);
 						break;
 					}
 					
@@ -1479,7 +1479,7 @@ public class game_control : MonoBehaviour {
 
 		// Example: gizmos at x=-4 and x=4 give width 8; with 2 corridors the border is at 0 and
 		// the centres at -2 and 2.
-		float corridorWidth = Mathf.Abs(creation_gizmos[1].position.x)-creation_gizmos[0].position.x;
+		float corridorWidth = Mathf.Abs(creation_gizmos[1].position.x-creation_gizmos[0].position.x);
 		float center_to_center = (corridorWidth)/(max_Corridors);
 		float side_to_center= (corridorWidth)/(max_Corridors*2);
 		

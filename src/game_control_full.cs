@@ -748,8 +748,8 @@ public class game_control_full : NetGameControl, I_SoapEvent
                                       gameBoardLocalPlayer.GetComponent<game_control>().player.GetComponent<AnimationControl>().accelerationToPlayAnimationToRunDown);
 		
 		gameBoardRemotePlayer.GetComponent<game_control>().player.GetComponent<AnimationControl>().newTime(
-                                      gameBoardLocalPlayer.GetComponent<game_control>().player.GetComponent<AnimationControl>().accelerationToPlayAnimationToJump,
-                                      gameBoardLocalPlayer.GetComponent<game_control>().player.GetComponent<AnimationControl>().accelerationToPlayAnimationToRunDown);
+                                      gameBoardRemotePlayer.GetComponent<game_control>().player.GetComponent<AnimationControl>().accelerationToPlayAnimationToJump,
+                                      gameBoardRemotePlayer.GetComponent<game_control>().player.GetComponent<AnimationControl>().accelerationToPlayAnimationToRunDown);
 		
 		gameBoardLocalPlayer.GetComponent<game_control>().player.GetComponent<PlayerControlAnimated>().UpdateVelocity();
 		gameBoardRemotePlayer.GetComponent<game_control>().player.GetComponent<PlayerControlAnimated>().UpdateVelocity();

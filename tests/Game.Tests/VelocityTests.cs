@@ -27,8 +27,9 @@ public class VelocityTests
 	[Fact]
 	public void TheRunnerChangesLaneIsSlowedByAHitJumpsALowFenceAndThePointsNameTheWinner()
 	{
-		// The map of seed 8 has a tall fence at 91 m and a low fence at 115 m in the right lane.
-		Race(Type_Mode.cpu, 8);
+		// The map of seed 11 has a tall fence and then a low fence in the right lane, and the CPU's
+		// runner touches nothing while this one jumps the low fence.
+		Race(Type_Mode.cpu, 11);
 		game_control board = Board(1);
 		Transform runner = board.player.transform;
 		points_control points = board.player.GetComponent<points_control>();
@@ -61,7 +62,8 @@ public class VelocityTests
 	{
 		Race(Type_Mode.versus_local, 8);
 		Transform first = Board(1).player.transform, second = Board(2).player.transform;
-		TestHost.Input("swipe 900 300 1200 300", "wait 2.5");
+		// A lane change takes half a second at the starting speed.
+		TestHost.Input("swipe 900 300 1200 300", "wait 0.6");
 		Assert.Equal(-2f, first.position.x, 2);
 		Assert.Equal(12f, second.position.x, 2);
 		TestHost.Input("swipe 100 300 500 300", "wait 2.5");
