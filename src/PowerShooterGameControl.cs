@@ -26,7 +26,6 @@ public class PowerShooterGameControl : NetGameControl, I_SoapEvent
 	//Loaded Players
 	private GameObject[] players;
 	private PlayerData[] pdata;
-	private int total_round;
 	public Transform initial_position_p1, initial_position_p2;
 
 	//End round

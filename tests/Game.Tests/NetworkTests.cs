@@ -27,26 +27,35 @@ public class NetworkTests
 		Assert.True(Network.isServer);
 	}
 
-	/// <summary>The other player: the example on its own, through the menu to the same game online.</summary>
-	static PlayerProcess Join(string game, string style, string nick)
+	/// <summary>
+	/// The other player: the example on its own, through the menu to the same game online; a private
+	/// room's lines (name, password, confirm) follow the style.
+	/// </summary>
+	static PlayerProcess Join(string game, string style, string nick, params string[] room)
 	{
 		PlayerProcess player = new PlayerProcess("main", "GAME_TIME_SCALE", Pace);
 		player.RegisterAndLogIn(nick);
-		player.Input("press Button_Play", "press Button_" + game, "press Button_Online", "press Button_" + style, "press Button_3D",
-			"press icon_nrm_portugal_01", "press Button_Select", "tap 10 10", "press Button_GK3", "wait 2", "wait 1");
+		player.Input("press Button_Play", "press Button_" + game, "press Button_Online", "press Button_" + style);
+		player.Input(room);
+		player.Input("press Button_3D", "press icon_nrm_portugal_01", "press Button_Select", "tap 10 10", "press Button_GK3", "wait 2", "wait 1");
 		return player;
 	}
 
-	/// <summary>Both players shoot on their turns until the match ends; each side's final line, this side's first.</summary>
+	/// <summary>Both players take their shots until the match ends; each side's final line, this side's first.</summary>
+	static string[] PlayMatch(PlayerProcess rival, string shot = Shot, string pause = "wait 1.5")
+	{
+		for (int i = 0; i < 200 && !TestHost.Lines.Any(l => l.StartsWith("[error] FINAL SCORE")); i++)
+		{
+			TestHost.Input(shot, pause);
+			rival.Input(shot);
+		}
+		return new[] { TestHost.Lines.First(l => l.StartsWith("[error] FINAL SCORE")), rival.WaitFor(l => l.StartsWith("[error] FINAL SCORE")) };
+	}
+
 	static string[] PlayFreeKickMatch(PlayerProcess rival)
 	{
 		rival.WaitFor(l => l == "[warning] On connected server");
-		for (int i = 0; i < 200 && !TestHost.Lines.Any(l => l.StartsWith("[error] FINAL SCORE")); i++)
-		{
-			TestHost.Input(Shot, "wait 1.5");
-			rival.Input(Shot);
-		}
-		return new[] { TestHost.Lines.First(l => l.StartsWith("[error] FINAL SCORE")), rival.WaitFor(l => l.StartsWith("[error] FINAL SCORE")) };
+		return PlayMatch(rival);
 	}
 
 	[Fact]
@@ -115,14 +124,10 @@ public class NetworkTests
 		Host("GAME_SHARPSHOOTER", Type_Game_To_Load.precision, Type_Net_Game_Style.non_competitive_game);
 		using (PlayerProcess rival = Join("Precision", "Friendly", TestHost.NewNick()))
 		{
-			for (int i = 0; i < 200 && !TestHost.Lines.Any(l => l.StartsWith("[error] FINAL SCORE")); i++)
-			{
-				TestHost.Input(Shot, "wait 1.5");
-				rival.Input(Shot);
-			}
+			string[] finals = PlayMatch(rival);
 			SharpShooterGameControl ssg = TestHost.Find<SharpShooterGameControl>("SharpShooterGameControl");
-			Assert.Contains("[error] FINAL SCORE PLAYER1: " + ssg.score_handler.scores[0] + " FINAL SCORE PLAYER2: " + ssg.score_handler.scores[1], TestHost.Lines);
-			rival.WaitFor(l => l == "[error] FINAL SCORE PLAYER1: " + ssg.score_handler.scores[1] + " FINAL SCORE PLAYER2: " + ssg.score_handler.scores[0]);
+			Assert.Equal("[error] FINAL SCORE PLAYER1: " + ssg.score_handler.scores[0] + " FINAL SCORE PLAYER2: " + ssg.score_handler.scores[1], finals[0]);
+			Assert.Equal("[error] FINAL SCORE PLAYER1: " + ssg.score_handler.scores[1] + " FINAL SCORE PLAYER2: " + ssg.score_handler.scores[0], finals[1]);
 		}
 	}
 
@@ -132,12 +137,7 @@ public class NetworkTests
 		Host("GAME_POWERSHOOTER", Type_Game_To_Load.power, Type_Net_Game_Style.non_competitive_game);
 		using (PlayerProcess rival = Join("Power", "Friendly", TestHost.NewNick()))
 		{
-			for (int i = 0; i < 300 && !TestHost.Lines.Any(l => l.StartsWith("[error] FINAL SCORE")); i++)
-			{
-				TestHost.Input("tap 300 300", "wait 1");
-				rival.Input("tap 300 300");
-			}
-			rival.WaitFor(l => l.StartsWith("[error] FINAL SCORE"));
+			PlayMatch(rival, "tap 300 300", "wait 1");
 			// Longer than the idle timeout (20 s) that the last shots left pending.
 			EngineHost.Run(25f);
 			Assert.Single(TestHost.Lines, l => l.StartsWith("[error] FINAL SCORE"));
@@ -153,11 +153,10 @@ public class NetworkTests
 	public void AJoinRefusedForAWrongPasswordCountsTowardHostingOnesOwnGame(string scene, Type_Game_To_Load game, string button)
 	{
 		TestHost.Start();
-		using (PlayerProcess owner = new PlayerProcess("main", "GAME_TIME_SCALE", Pace))
+		using (PlayerProcess owner = Join(button, "Private", TestHost.NewNick(), "type Input_Name_Private_Room room", "type Input_Password_Private_Room secret", "press Button_PrivateRoom"))
 		{
-			owner.RegisterAndLogIn(TestHost.NewNick());
-			owner.Input("press Button_Play", "press Button_" + button, "press Button_Online", "press Button_Private", "type Input_Name_Private_Room room",
-				"type Input_Password_Private_Room secret", "press Button_PrivateRoom", "press Button_3D", "press icon_nrm_portugal_01", "press Button_Select", "tap 10 10", "press Button_GK3", "wait 2", "wait 30");
+			// Its looks at the master server run out before it hosts.
+			owner.Input("wait 30");
 			owner.WaitFor(l => l == "[error] NoError");
 			GameOptions.private_game_name = "room" + game;
 			GameOptions.private_game_password = "wrong";
