@@ -54,7 +54,7 @@ public class LanguageController : MonoBehaviour {
 
 	private void Awake() {
 
-		TextAsset textFile = (TextAsset)Resources.Load<TextAsset>("gameTextResources");
+		TextAsset textFile = Resources.Load<TextAsset>("gameTextResources");
 
 		// The reader only moves forward, so each panel is found by scanning on from where the
 		// previous one stopped.

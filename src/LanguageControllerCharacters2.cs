@@ -13,7 +13,7 @@ public class LanguageControllerCharacters2 : MonoBehaviour {
 
 	private void Awake() {
 
-		TextAsset textFile = (TextAsset)Resources.Load<TextAsset>("gameTextResources");
+		TextAsset textFile = Resources.Load<TextAsset>("gameTextResources");
 
 		XmlTextReader reader = new XmlTextReader ( new StringReader ( textFile.text ) );
 

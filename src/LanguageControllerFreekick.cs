@@ -14,7 +14,7 @@ public class LanguageControllerFreekick : MonoBehaviour {
 
 	private void Awake() {
 
-		TextAsset textFile = (TextAsset)Resources.Load<TextAsset>("gameTextResources");
+		TextAsset textFile = Resources.Load<TextAsset>("gameTextResources");
 
 		XmlTextReader reader = new XmlTextReader ( new StringReader ( textFile.text ) );
 

@@ -58,7 +58,7 @@ public class PlayerControlAnimated_Remote : MonoBehaviour {
 
 		// In multiplayer this runner only takes touches from the right half of the screen.
 		// Otherwise screenWidth stays 0, so every touch counts.
-		if(((game_control_full)this.transform.parent.transform.parent.GetComponent<game_control_full> ()).gameType == GameType.localPlayer_VS_localPlayer)
+		if(this.transform.parent.transform.parent.GetComponent<game_control_full> ().gameType == GameType.localPlayer_VS_localPlayer)
 			screenWidth = Screen.width/2;
 		
 		

@@ -235,7 +235,7 @@ public class SharpShooterGameControl : NetGameControl,I_SoapEvent {
 		ShowNextTargetsSet();
 		switch( type_mode ){
 		case Type_Mode.cpu:
-			if( (int)current_player == 0 ){
+			if( current_player == Type_TurnGame_Current_Player.player1 ){
 				input_control.CanShoot( true );
 			} else{
 				CPUShootCalculation();
@@ -245,7 +245,7 @@ public class SharpShooterGameControl : NetGameControl,I_SoapEvent {
 			input_control.CanShoot( true );
 			break;
 		case Type_Mode.versus_net:
-			if( (int)current_player == 0 ){
+			if( current_player == Type_TurnGame_Current_Player.player1 ){
 				UnityEngine.Debug.Log("AFK TIME");
 				if(!IsInvoking("AfkPlayer")){
 					// Starts the idle timeout only once, so repeated calls don't restart the
@@ -406,7 +406,7 @@ public class SharpShooterGameControl : NetGameControl,I_SoapEvent {
 		// Each player takes a full round of shots before the turn passes; the round counts only
 		// after player 2 finishes.
 		if( shoot_index == shoots_per_round ){
-			if( (int)current_player == 0 ){
+			if( current_player == Type_TurnGame_Current_Player.player1 ){
 				// siguiente jugador
 				NextPlayerTurn();
 
@@ -451,7 +451,7 @@ public class SharpShooterGameControl : NetGameControl,I_SoapEvent {
 
 	private void NextPlayerTurn(){
 		shoot_index = 0;
-		if( (int)current_player == 0 ){
+		if( current_player == Type_TurnGame_Current_Player.player1 ){
 			// current player pasa a ser 1
 			current_player = Type_TurnGame_Current_Player.player2;
 			// mandar datos a input controller y objetos
@@ -482,7 +482,7 @@ public class SharpShooterGameControl : NetGameControl,I_SoapEvent {
 	}
 
 	private void GetSceneReady(){
-		if( (int)current_player == 0 ){
+		if( current_player == Type_TurnGame_Current_Player.player1 ){
 			players[1].SetActive( false );
 			players[0].SetActive( true );
 		} else{

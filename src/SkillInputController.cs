@@ -35,17 +35,17 @@ public class SkillInputController : MonoBehaviour
 				{
 					// Integer division: on an odd width such as 1081, the right half starts at
 					// 540, so touches at x 540 can fall in both halves.
-					this.screenWidth = new RangeFloat((float)(Screen.width / 2), (float)Screen.width);
+					this.screenWidth = new RangeFloat(Screen.width / 2, Screen.width);
 				}
 			}
 			else
 			{
-				this.screenWidth = new RangeFloat(0f, (float)(Screen.width / 2));
+				this.screenWidth = new RangeFloat(0f, Screen.width / 2);
 			}
 		}
 		else
 		{
-			this.screenWidth = new RangeFloat(0f, (float)Screen.width);
+			this.screenWidth = new RangeFloat(0f, Screen.width);
 		}
 	}
 

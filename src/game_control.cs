@@ -1769,7 +1769,7 @@ public class game_control : MonoBehaviour {
 			if (currentNumber < maxNumber){    
 				temp = (GameObject) Instantiate(go,creation_gizmos[0].transform.position, go.transform.rotation);
 				currentNumber ++;
-				temp.transform.position = new Vector3(Random.Range((float)creation_gizmos[0].position.x,(float)creation_gizmos[1].position.x),temp.transform.position.y,creation_gizmos[0].transform.position.z);
+				temp.transform.position = new Vector3(Random.Range(creation_gizmos[0].position.x,creation_gizmos[1].position.x),temp.transform.position.y,creation_gizmos[0].transform.position.z);
 				temp.transform.parent=obstacles_folder;
 				temp.GetComponent<tween_position>().ExecuteGeneric();
 			}
