@@ -17,7 +17,6 @@ public class CameraControl : MonoBehaviour {
 	private float angleX;
 	private float fieldOfView;
 	private float velocityTurnY, velocityTurnX, actualDifference, beforeDifference;
-	private float aux;
 	private Vector2 differencePosition, beforePosition, touch0;
 	private CameraState cameraState;
 	private Animation anim;
@@ -38,13 +37,10 @@ public class CameraControl : MonoBehaviour {
 	
 
 	void Start () {
-		aux = Screen.width;
-		velocityTurnY = 360.0f / aux;
-		
-		aux = Screen.height;
+		velocityTurnY = 360.0f / Screen.width;
 		// Vertical turn speed uses (360 - maxZoom + minZoom) degrees over the screen height. With
 		// the defaults, that is 320 divided by the height.
-		velocityTurnX = (360.0f-maxZoom+minZoom)/aux;
+		velocityTurnX = (360.0f-maxZoom+minZoom)/Screen.height;
 		cameraState = CameraState.idle;
 	}
 	

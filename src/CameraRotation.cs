@@ -23,7 +23,6 @@ public class CameraRotation : MonoBehaviour {
 	private float angleX;
 	private float fieldOfView;
 	private float velocityTurnY, velocityTurnX, actualDifference, beforeDifference;
-	private float aux;
 	private Vector2 differencePosition, beforePosition, touch0;
 	private CameraState cameraState;
 	private Animation anim;
@@ -67,11 +66,8 @@ public class CameraRotation : MonoBehaviour {
 		Camera.main.transform.parent = rotation_camera.transform;
 		generic.transform.parent = rotation_camera.transform;
 		
-		aux = Screen.width;
-		velocityTurnY = 360.0f / aux;
-		
-		aux = Screen.height;
-		velocityTurnX = (360.0f-maxZoom+minZoom)/aux;
+		velocityTurnY = 360.0f / Screen.width;
+		velocityTurnX = (360.0f-maxZoom+minZoom)/Screen.height;
 		cameraState = CameraState.idle;
 	}
 	

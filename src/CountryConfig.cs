@@ -493,12 +493,12 @@ public class CountryConfig  : MonoBehaviour {
 		Transform name_input_tf = transform.FindChild("ClassicNameInput_Velocity");
 		// Default table falls as 128/(i+1) with integer division: 128, 64, 42, 32, 25, ... 12.
 		int []velo_scores = new int[10];
-		int aux = 128;
+		int velo_base_score = 128;
 		String []velo_names = new String[10];
 		for (int i=0;i< velo_scores.Length;i++)
 		{
 			
-			velo_scores[i] = aux / (i+1);
+			velo_scores[i] = velo_base_score / (i+1);
 
 			// TOP 1
 			if (i == 0) {
@@ -540,13 +540,13 @@ public class CountryConfig  : MonoBehaviour {
 		// -----------------------------------------------
 		name_input_tf = transform.FindChild("ClassicNameInput_Freekick");
 		int []freekick_scores = new int[10];
-		int aux_freekick = 55;
+		int freekick_base_score = 55;
 		String []freekick_names = new String[10];
 		for (int i=0;i< freekick_scores.Length;i++)
 		{
 			
 			// 55/(i+1) truncated: 55, 27, 18, 13, 11, ... 5.
-			freekick_scores[i] = aux_freekick / (i+1);
+			freekick_scores[i] = freekick_base_score / (i+1);
 
 			// TOP 1
 			if (i==0){
@@ -581,13 +581,13 @@ public class CountryConfig  : MonoBehaviour {
 		// -----------------------------------------------
 		name_input_tf = transform.FindChild("ClassicNameInput_Goalkeeper");
 		int []goalkeeper_scores = new int[10];
-		int aux_goalkeeper = 850;
+		int goalkeeper_base_score = 850;
 		String []goalkeeper_names = new String[10];
 		for (int i=0;i< goalkeeper_scores.Length;i++)
 		{
 			
 			// 850/(i+1): 850, 425, 283, 212, 170, ... 85.
-			goalkeeper_scores[i] = aux_goalkeeper / (i+1);
+			goalkeeper_scores[i] = goalkeeper_base_score / (i+1);
 
 			// TOP 1
 			if (i==0){
@@ -621,14 +621,14 @@ public class CountryConfig  : MonoBehaviour {
 		// -----------------------------------------------
 		name_input_tf = transform.FindChild("ClassicNameInput_Powershooter");
 		int []powershooter_scores = new int[10];
-		int aux_powershooter = 20;
+		int powershooter_base_score = 20;
 		String []powershooter_names = new String[10];
 		for (int i=0;i< powershooter_scores.Length;i++)
 		{
 			
 			// Unlike the others this table rises: 20, 23, 26, ... 47, so rank 1 holds the lowest
 			// value.
-			powershooter_scores[i] = aux_powershooter + (i*3);
+			powershooter_scores[i] = powershooter_base_score + (i*3);
 
 			// TOP 1
 			if (i==0){
@@ -664,13 +664,13 @@ public class CountryConfig  : MonoBehaviour {
 		// -----------------------------------------------
 		name_input_tf = transform.FindChild("ClassicNameInput_Skill");
 		int []skill_scores = new int[10];
-		int aux_skill = 225;
+		int skill_base_score = 225;
 		String []skill_names = new String[10];
 		for (int i=0;i< skill_scores.Length;i++)
 		{
 			
 			// 225/(i+1): 225, 112, 75, 56, 45, ... 22.
-			skill_scores[i] = aux_skill / (i+1);
+			skill_scores[i] = skill_base_score / (i+1);
 
 			// TOP 1
 			if (i==0){
@@ -706,13 +706,13 @@ public class CountryConfig  : MonoBehaviour {
 		// -----------------------------------------------
 		name_input_tf = transform.FindChild("ClassicNameInput_Sharpshooter");
 		int []sharpshooter_scores = new int[10];
-		int aux_sharpshooter = 450;
+		int sharpshooter_base_score = 450;
 		String []sharpshooter_names = new String[10];
 		for (int i=0;i< sharpshooter_scores.Length;i++)
 		{
 			
 			// 450/(i+1): 450, 225, 150, 112, 90, ... 45; ranks 1 to 5 use list_iso entries 0 to 4.
-			sharpshooter_scores[i] = aux_sharpshooter / (i+1);
+			sharpshooter_scores[i] = sharpshooter_base_score / (i+1);
 
 			// TOP 1
 			if (i==0){

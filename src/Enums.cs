@@ -72,7 +72,7 @@ public static class game_rules{
 	public static float speed;
 	
 	/// <summary>
-	/// A Vector2 read as a range of seconds, presumably x as the lower and y as the upper bound.
+	/// The range of seconds between two obstacles: x is the lower and y the upper bound.
 	/// </summary>
 	public static Vector2 minmax_seconds_between_obstacles;
 	

@@ -53,25 +53,25 @@ public class NetGKGameControl : NetGameControl {
 		
 		float min_dist = float.PositiveInfinity;
 		
-		int auxi = 0;
-		int auxj = 0;
+		int nearest_row = 0;
+		int nearest_column = 0;
 		
 		for (int i=0; i<3; i++) {
 			for (int j=0; j<3; j++) {
 				dist = Vector3.Distance(position, this.defense_gizmos[i][j].position);
 				if(dist < min_dist) {
 					min_dist = dist;
-					auxi = i;
-					auxj = j;
+					nearest_row = i;
+					nearest_column = j;
 				}
 			}
 		}
 		
 		// The row picks the vertical band and the column the side. For example, row 2, column 0 is
 		// downleft.
-		switch(auxi) {
+		switch(nearest_row) {
 		case 0:
-			switch(auxj) {
+			switch(nearest_column) {
 			case 0:
 				ret_dir = Type_Goal_Direction.upleft;
 				break;
@@ -84,7 +84,7 @@ public class NetGKGameControl : NetGameControl {
 			}
 			break;
 		case 1:
-			switch(auxj) {
+			switch(nearest_column) {
 			case 0:
 				ret_dir = Type_Goal_Direction.left;
 				break;
@@ -97,7 +97,7 @@ public class NetGKGameControl : NetGameControl {
 			}
 			break;
 		case 2:
-			switch(auxj) {
+			switch(nearest_column) {
 			case 0:
 				ret_dir = Type_Goal_Direction.downleft;
 				break;

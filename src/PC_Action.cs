@@ -70,10 +70,8 @@ public class PC_Action : CustomScript {
 		if (ActionsToDestroy != null) {
 
 			//Las acciones destruyen la siguiente incorrectamente
-			int j = ActionsToDestroy.Length - 1;
-
 			// Walks from last to first; unlike ActionsToActivate, every entry must be non-null.
-			for (int i = j; i >= 0; i--) {
+			for (int i = ActionsToDestroy.Length - 1; i >= 0; i--) {
 				ActionsToDestroy [i].Destruction ();
 			}
 		}
