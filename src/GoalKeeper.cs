@@ -42,17 +42,17 @@ public class GoalKeeper : MonoBehaviour {
 
 	public Vector3 position_to_perform_stop;
 
-	public void Init (NetGKGameControl ngc, bool psve_mode, Type_GoalKeeper_Control control, Transform center, generic_ball_movement bll)
+	public void Init (NetGKGameControl controller, bool passive, Type_GoalKeeper_Control control, Transform center, generic_ball_movement ball_movement)
 	{	
-		pasive_mode = psve_mode;
+		pasive_mode = passive;
 		
-		GKG_controller = ngc;
+		GKG_controller = controller;
 
 		type_control = control;
 		
 		center_position = center;
 
-		ball = bll;
+		ball = ball_movement;
 	}
 	
 	/// <summary>
@@ -110,13 +110,13 @@ public class GoalKeeper : MonoBehaviour {
 	/// <summary>
 	/// Stores the decision so subclasses can act on it after calling the base method.
 	/// </summary>
-	public virtual void NotifyGKActionDestiny(Vector3 destiny_, bool catch_ball, bool mx_quality)
+	public virtual void NotifyGKActionDestiny(Vector3 destiny_, bool catch_ball, bool best_quality)
 	{
 		catches_ball = catch_ball;
 
 		gk_destiny = destiny_;
 
-		max_quality = mx_quality;
+		max_quality = best_quality;
 	}
 
 	public virtual void NotifyObjectHit()

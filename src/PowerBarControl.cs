@@ -82,11 +82,11 @@ public class PowerBarControl : MonoBehaviour
 
 	public int GetMultiplier()
 	{
-		float vc = bar_movement_curve.Evaluate(accumulated_time);
+		float curve_value = bar_movement_curve.Evaluate(accumulated_time);
 
 		// A hit counts only when the curve value falls inside [min_percent_to_combo_chain, 1]; any
 		// other hit resets the chain to zero.
-		if ( vc >= min_percent_to_combo_chain && vc <= 1.0f){
+		if ( curve_value >= min_percent_to_combo_chain && curve_value <= 1.0f){
 			tween.ExecuteGenericActions();
 			multiplier ++;
 			audio.PlayOneShot(combo);

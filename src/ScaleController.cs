@@ -59,8 +59,7 @@ public class ScaleController : MonoBehaviour {
 	
 	void OnGUI()
 	{
-		Rect a = new Rect (0, 0, 200, 200);
 		// Shows the x scale of the first character, so characters_to_scale must not be empty.
-		GUI.Label(a, characters_to_scale[0].localScale.x.ToString() );
+		GUI.Label(new Rect (0, 0, 200, 200), characters_to_scale[0].localScale.x.ToString() );
 	}
 }

@@ -105,10 +105,10 @@ public class ScoreHandler : MonoBehaviour
 	{
 		Debug.LogError("GAME TYPE: "+ GameOptions.game_mode);
 		Debug.LogError("FINAL SCORE PLAYER1: "+scores[0]+" FINAL SCORE PLAYER2: "+scores[1]);
-		// i and j record whether player one or player two opened the record screen; the final
-		// table is shown only if neither did.
-		bool i = false;
-		bool j = false;
+		// player1_record and player2_record tell whether player one or player two opened the record
+		// screen; the final table is shown only if neither did.
+		bool player1_record = false;
+		bool player2_record = false;
 
 		switch(GameOptions.game_mode)
 		{
@@ -137,13 +137,13 @@ public class ScoreHandler : MonoBehaviour
 				ScoreRanksSaver.SetActive(true);
 				final_score_table.SetActive(false);
 				mainCanvas.SetActive(false);
-				i = true;
+				player1_record = true;
 				
 			}
 			else
 			{
 				Debug.LogError("No record for player 1!");
-				i = false;
+				player1_record = false;
 			}
 			break;
 		case Type_Mode.versus_local:
@@ -175,12 +175,12 @@ public class ScoreHandler : MonoBehaviour
 				ScoreRanksSaver.SetActive(true);
 				final_score_table.SetActive(false);
 				mainCanvas.SetActive(false);
-				i = true;
+				player1_record = true;
 			}
 			else
 			{
 				Debug.LogError("No record for player 1!");
-				i = false;
+				player1_record = false;
 				scoresToCheck = scoresToCheck-1;
 				ScoreRanksSaver.GetComponent<PG_ScoreManager>().score = score1;
 				Debug.LogError("Checking player 2 vs player 1 record...");
@@ -203,12 +203,12 @@ public class ScoreHandler : MonoBehaviour
 					ScoreRanksSaver.SetActive(true);
 					final_score_table.SetActive(false);
 					mainCanvas.SetActive(false);
-					j = true;
+					player2_record = true;
 				}
 				else
 				{
 					Debug.LogError("No record for player 2!");
-					j = false;
+					player2_record = false;
 				}
 			}
 			break;
@@ -217,7 +217,7 @@ public class ScoreHandler : MonoBehaviour
 		switch(GameOptions.game_mode)
 		{
 		case Type_Mode.cpu:
-			if(!i)
+			if(!player1_record)
 			{
 				mainCanvas.SetActive(false);
 				final_score_table.SetActive(true);
@@ -226,7 +226,7 @@ public class ScoreHandler : MonoBehaviour
 		case Type_Mode.versus_local:
 			// The final table must stay hidden while a record screen is open, since that screen
 			// brings the table back after submission.
-			if(!i && !j)
+			if(!player1_record && !player2_record)
 			{
 				mainCanvas.SetActive(false);
 				final_score_table.SetActive(true);

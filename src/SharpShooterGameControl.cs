@@ -73,12 +73,12 @@ public class SharpShooterGameControl : NetGameControl,I_SoapEvent {
 	private bool final_Game = false;
 	public TimeOutTimer timeOutTimer;
 
-	public void SoapMessage(int i)
+	public void SoapMessage(int msgIdx)
 	{
 
 	}
 
-	public void SoapMessage(string i, bool b){
+	public void SoapMessage(string msg, bool hide){
 	}
 
 	private void Awake(){
