@@ -12,8 +12,8 @@ public class HUDManagement : MonoBehaviour {
 
     void Start()
     {
-        // -1 is SleepTimeout.NeverSleep, so the screen stays on while the menu is shown.
-        Screen.sleepTimeout = -1;
+        // The screen stays on while the menu is shown.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 
     public void PlayButtonSound(int idx){

@@ -80,7 +80,10 @@ public class UserSettingsBehaviour : MonoBehaviour, I_SoapEvent {
     public Button button_AR_Option;
 
     [Header ("Misc")]
-    private type_UserAction actionType;    private bool lastOperationOk;    private int lastRankingGame;    public string FBappID = "YOUR_FACEBOOK_APP_ID";
+    private type_UserAction actionType;
+    private bool lastOperationOk;
+    private int lastRankingGame;
+    public string FBappID = "YOUR_FACEBOOK_APP_ID";
     public float timeToShowMessage = 2.0f;
     public string[] soapMessages = new string[] { "ok", "Error de envio de email", "Email en uso",
                                                   "Nickname en uso", "No esta logueado", "Cuenta de Facebook en uso", "Ranking solicitado erroneo",
@@ -585,17 +588,17 @@ public class UserSettingsBehaviour : MonoBehaviour, I_SoapEvent {
                         }
                     } else {
                         // Show the position of the player and 5 before and after
-                        int auxIndex = 0;
+                        int firstShownIndex = 0;
                         if ((positionPlayerInRanking > 12) && ((positionPlayerInRanking + 15) < splitStr.Length)) {
-                            auxIndex = positionPlayerInRanking - 13;
+                            firstShownIndex = positionPlayerInRanking - 13;
                         } else if ((positionPlayerInRanking > 12) && ((positionPlayerInRanking + 15) >= splitStr.Length)) {
-                            auxIndex = positionPlayerInRanking - (splitStr.Length - positionPlayerInRanking - 1);
+                            firstShownIndex = positionPlayerInRanking - (splitStr.Length - positionPlayerInRanking - 1);
                         }
-                        for (int i = 0; i < 33 && auxIndex + i < splitStr.Length; i += 3) {
+                        for (int i = 0; i < 33 && firstShownIndex + i < splitStr.Length; i += 3) {
                             newScore = Instantiate (score_pf, Vector3.zero, Quaternion.identity) as GameObject;
                             newScore.transform.SetParent (panel_SelectRanking.transform);
                             newScore.transform.localScale = Vector3.one;
-                            newScore.GetComponent<ScoreCFG> ().SetCFG (splitStr [auxIndex + i], splitStr [auxIndex + i + 1], ((int) ((float.Parse (splitStr [auxIndex + i + 2]) * multiplier_Score))).ToString ());
+                            newScore.GetComponent<ScoreCFG> ().SetCFG (splitStr [firstShownIndex + i], splitStr [firstShownIndex + i + 1], ((int) ((float.Parse (splitStr [firstShownIndex + i + 2]) * multiplier_Score))).ToString ());
                         }
                     }
                 }

@@ -62,6 +62,11 @@ namespace UnityEngine
 		public static int sleepTimeout { get; set; }
 	}
 
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+	}
+
 	/// <summary>Kept in one file under Application.persistentDataPath, written on every change.</summary>
 	public static class PlayerPrefs
 	{
