@@ -37,6 +37,6 @@ public class SG_SoundsLoader : MonoBehaviour
 		SG_SoundsPlayer.kneeHitAudio = this.kneeHitAudio;
 		// Only this component is destroyed; the AudioSources stay on their objects, which must
 		// outlive the static references.
-		UnityEngine.Object.Destroy(this);
+		Destroy(this);
 	}
 }

@@ -64,7 +64,7 @@ public class SS_Basic_Movement : MonoBehaviour
 
 	public virtual void DestroySS()
 	{
-		UnityEngine.Object.Destroy(this.main_go.gameObject);
+		Destroy(this.main_go.gameObject);
 	}
 
 	private void Update()
@@ -91,6 +91,6 @@ public class SS_Basic_Movement : MonoBehaviour
 
 	public virtual void MovementEnd()
 	{
-		base.enabled = false;
+		enabled = false;
 	}
 }

@@ -24,33 +24,33 @@ public class SS_FireShoot : SS_Basic_Movement
 
 	public void Awake()
 	{
-		base.enabled = false;
+		enabled = false;
 	}
 
 	public override void PerformShoot(NetGameControl gm_control, Vector3 current_position, Vector3 current_rotation)
 	{
-		base.audio.PlayOneShot(this.fire);
+		audio.PlayOneShot(this.fire);
 		this.ng_control = gm_control;
-		base.transform.position = current_position;
+		transform.position = current_position;
 		// Reparented so the power area stays when main_go is destroyed.
-		this.power_area.transform.parent = base.transform.parent;
+		this.power_area.transform.parent = transform.parent;
 		this.ps.Play();
 		this.rotation_control.SetRotation(current_rotation);
 		this.rotation_control.StartRotation();
 		// Needs an object tagged ShootRegionProvider in the scene.
 		this.MoveStraightTo(current_position, GameObject.FindGameObjectWithTag("ShootRegionProvider").GetComponent<shoot_region_provider>().GetAroundCenterNoCenter(), this.seconds_to_finish_move);
-		base.enabled = true;
+		enabled = true;
 	}
 
 	public override void MovementEnd()
 	{
-		UnityEngine.Debug.LogError("Goal!!!");
-		this.ng_control.HitObtained(base.transform.position);
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.goal_effect) as GameObject;
-		gameObject.transform.parent = base.transform.parent;
-		gameObject.transform.position = base.transform.position;
+		Debug.LogError("Goal!!!");
+		this.ng_control.HitObtained(transform.position);
+		GameObject effect = Instantiate(this.goal_effect) as GameObject;
+		effect.transform.parent = transform.parent;
+		effect.transform.position = transform.position;
 		this.DestroySS();
-		base.enabled = false;
+		enabled = false;
 	}
 
 	public override void DestroySS()
@@ -59,11 +59,11 @@ public class SS_FireShoot : SS_Basic_Movement
 		this.PS_stop_control.transform.parent = this.main_go.parent;
 		this.PS_stop_control.Execute();
 		this.ng_control.SuperShootFinishingTime(this.seconds_to_wait_after_move);
-		UnityEngine.Object.Destroy(this.main_go.gameObject);
+		Destroy(this.main_go.gameObject);
 	}
 
 	public void OnTriggerEnter(Collider col)
 	{
-		UnityEngine.Debug.LogError("DefenseBroken");
+		Debug.LogError("DefenseBroken");
 	}
 }

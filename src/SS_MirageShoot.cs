@@ -22,30 +22,30 @@ public class SS_MirageShoot : SS_Basic_Movement
 
 	public void Awake()
 	{
-		base.enabled = false;
+		enabled = false;
 	}
 
 	public override void PerformShoot(NetGameControl gm_control, Vector3 current_position, Vector3 current_rotation)
 	{
-		base.audio.PlayOneShot(this.mirage);
+		audio.PlayOneShot(this.mirage);
 		this.ng_control = gm_control;
-		base.transform.position = current_position;
+		transform.position = current_position;
 		this.rotation_control.SetRotation(current_rotation);
 		this.rotation_control.StartRotation();
 		this.MoveStraightTo(current_position, GameObject.FindGameObjectWithTag("ShootRegionProvider").GetComponent<shoot_region_provider>().GetAroundCenter(), this.seconds_to_finish_move);
-		base.enabled = true;
+		enabled = true;
 		this.ps.Play();
 	}
 
 	public override void MovementEnd()
 	{
-		UnityEngine.Debug.LogError("Goal!!!");
-		this.ng_control.HitObtained(base.transform.position);
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.goal_effect) as GameObject;
-		gameObject.transform.parent = base.transform.parent;
-		gameObject.transform.position = base.transform.position;
+		Debug.LogError("Goal!!!");
+		this.ng_control.HitObtained(transform.position);
+		GameObject effect = Instantiate(this.goal_effect) as GameObject;
+		effect.transform.parent = transform.parent;
+		effect.transform.position = transform.position;
 		this.DestroySS();
-		base.enabled = false;
+		enabled = false;
 	}
 
 	public override void DestroySS()
@@ -53,6 +53,6 @@ public class SS_MirageShoot : SS_Basic_Movement
 		this.PS_stop_control.transform.parent = this.main_go.parent;
 		this.PS_stop_control.Execute();
 		this.ng_control.SuperShootFinishingTime(this.seconds_to_wait_after_move);
-		UnityEngine.Object.Destroy(this.main_go.gameObject);
+		Destroy(this.main_go.gameObject);
 	}
 }

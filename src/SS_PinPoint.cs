@@ -29,43 +29,43 @@ public class SS_PinPoint : SS_Basic_Movement
 
 	public void Awake()
 	{
-		base.enabled = false;
+		enabled = false;
 	}
 
 	public override void PerformShoot(NetGameControl gm_control, Vector3 current_position, Vector3 current_rotation)
 	{
 		this.ng_control = gm_control;
-		base.transform.position = current_position;
+		transform.position = current_position;
 		// Kept under the parent so the hit particles survive main_go's destruction.
-		this.ps_hit.transform.parent = base.transform.parent;
+		this.ps_hit.transform.parent = transform.parent;
 		this.ps.Play();
 		this.rotation_control.SetRotation(current_rotation);
 		this.rotation_control.StartRotation();
-		shoot_region_provider component = GameObject.FindGameObjectWithTag("ShootRegionProvider").GetComponent<shoot_region_provider>();
-		Vector3 pinPointCorner = component.GetPinPointCorner();
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.destiny_marker) as GameObject;
-		gameObject.transform.parent = base.transform.parent;
-		gameObject.transform.position = pinPointCorner;
+		shoot_region_provider region_provider = GameObject.FindGameObjectWithTag("ShootRegionProvider").GetComponent<shoot_region_provider>();
+		Vector3 pinPointCorner = region_provider.GetPinPointCorner();
+		GameObject marker = Instantiate(this.destiny_marker) as GameObject;
+		marker.transform.parent = transform.parent;
+		marker.transform.position = pinPointCorner;
 		// The random sign from GetExtremeX may send the curve wide on either side.
-		this.MoveBezierTo(current_position, new Vector3(component.GetExtremeX(), component.GetExtremeY(), component.GetMiddleZ()), pinPointCorner, this.seconds_to_finish_move);
-		base.enabled = true;
-		base.Invoke("Sound", this.seconds_to_sound);
+		this.MoveBezierTo(current_position, new Vector3(region_provider.GetExtremeX(), region_provider.GetExtremeY(), region_provider.GetMiddleZ()), pinPointCorner, this.seconds_to_finish_move);
+		enabled = true;
+		Invoke("Sound", this.seconds_to_sound);
 	}
 
 	private void Sound()
 	{
-		base.audio.PlayOneShot(this.change_dir_sound);
+		audio.PlayOneShot(this.change_dir_sound);
 	}
 
 	public override void MovementEnd()
 	{
-		UnityEngine.Debug.LogError("Goal!!!");
-		this.ng_control.HitObtained(base.transform.position);
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.goal_effect) as GameObject;
-		gameObject.transform.parent = base.transform.parent;
-		gameObject.transform.position = base.transform.position;
+		Debug.LogError("Goal!!!");
+		this.ng_control.HitObtained(transform.position);
+		GameObject effect = Instantiate(this.goal_effect) as GameObject;
+		effect.transform.parent = transform.parent;
+		effect.transform.position = transform.position;
 		this.DestroySS();
-		base.enabled = false;
+		enabled = false;
 	}
 
 	public override void DestroySS()
@@ -73,11 +73,11 @@ public class SS_PinPoint : SS_Basic_Movement
 		this.PS_stop_control.transform.parent = this.main_go.parent;
 		this.PS_stop_control.Execute();
 		this.ng_control.SuperShootFinishingTime(this.seconds_to_wait_after_move);
-		UnityEngine.Object.Destroy(this.main_go.gameObject);
+		Destroy(this.main_go.gameObject);
 	}
 
 	public void OnTriggerEnter(Collider col)
 	{
-		UnityEngine.Debug.LogError("DefenseBroken");
+		Debug.LogError("DefenseBroken");
 	}
 }

@@ -28,48 +28,48 @@ public class SS_SonicShoot : SS_Basic_Movement
 
 	public void Awake()
 	{
-		base.enabled = false;
+		enabled = false;
 	}
 
 	public override void PerformShoot(NetGameControl gm_control, Vector3 current_position, Vector3 current_rotation)
 	{
-		base.audio.PlayOneShot(this.sonicboom);
+		audio.PlayOneShot(this.sonicboom);
 		this.ng_control = gm_control;
-		base.transform.position = current_position;
-		this.ps_thunder.transform.parent = base.transform.parent;
+		transform.position = current_position;
+		this.ps_thunder.transform.parent = transform.parent;
 		this.rotation_control.SetRotation(current_rotation);
 		this.rotation_control.StartRotation();
 		this.MoveStraightTo(current_position, GameObject.FindGameObjectWithTag("ShootRegionProvider").GetComponent<shoot_region_provider>().GetAroundCenterNoCenter(), this.seconds_to_finish_move);
-		base.enabled = true;
-		base.Invoke("ReachDestinyInstantanealy", this.seconds_to_move_instantaneally);
+		enabled = true;
+		Invoke("ReachDestinyInstantanealy", this.seconds_to_move_instantaneally);
 	}
 
 	public void ReachDestinyInstantanealy()
 	{
 		// Progress is jumped to 0.85, so the remaining 15% plays at normal speed; a late call can
 		// move it backwards.
-		base.SetAccumulatedTime(0.85f);
+		SetAccumulatedTime(0.85f);
 	}
 
 	public override void MovementEnd()
 	{
-		UnityEngine.Debug.LogError("Goal!!!");
-		this.ng_control.HitObtained(base.transform.position);
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.goal_effect) as GameObject;
-		gameObject.transform.parent = base.transform.parent;
-		gameObject.transform.position = base.transform.position;
+		Debug.LogError("Goal!!!");
+		this.ng_control.HitObtained(transform.position);
+		GameObject effect = Instantiate(this.goal_effect) as GameObject;
+		effect.transform.parent = transform.parent;
+		effect.transform.position = transform.position;
 		this.DestroySS();
-		base.enabled = false;
+		enabled = false;
 	}
 
 	public override void DestroySS()
 	{
 		this.ng_control.SuperShootFinishingTime(this.seconds_to_wait_after_move);
-		UnityEngine.Object.Destroy(this.main_go.gameObject);
+		Destroy(this.main_go.gameObject);
 	}
 
 	public void OnTriggerEnter(Collider col)
 	{
-		UnityEngine.Debug.LogError("DefenseBroken");
+		Debug.LogError("DefenseBroken");
 	}
 }

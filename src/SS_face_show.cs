@@ -20,7 +20,7 @@ public class SS_face_show : MonoBehaviour
 
 	public void Awake()
 	{
-		base.enabled = false;
+		enabled = false;
 	}
 
 	public void Config()
@@ -31,7 +31,7 @@ public class SS_face_show : MonoBehaviour
 	{
 		(player == Type_TurnGame_Current_Player.player1 ? ss_player_01 : ss_player_02).SetActive(true);
 		initial_time = Time.time;
-		base.enabled = true;
+		enabled = true;
 	}
 
 	public void ShowGKImage()
@@ -44,7 +44,7 @@ public class SS_face_show : MonoBehaviour
 		{
 			ss_player_01.SetActive(false);
 			ss_player_02.SetActive(false);
-			base.enabled = false;
+			enabled = false;
 		}
 	}
 

@@ -150,7 +150,7 @@ public class SharpShooterGameControl : NetGameControl,I_SoapEvent {
 		// Player 2 stays hidden until its turn; GetSceneReady switches which character is visible.
 		players[1].SetActive( false );
 		pdata[1] = players[1].GetComponent<PlayerData>();
-		UnityEngine.Debug.LogError( pdata[ 1 ].precision );
+		Debug.LogError( pdata[ 1 ].precision );
 		
 		players[0].transform.parent = marker;
 		players[1].transform.parent = marker;
@@ -246,7 +246,7 @@ public class SharpShooterGameControl : NetGameControl,I_SoapEvent {
 			break;
 		case Type_Mode.versus_net:
 			if( current_player == Type_TurnGame_Current_Player.player1 ){
-				UnityEngine.Debug.Log("AFK TIME");
+				Debug.Log("AFK TIME");
 				if(!IsInvoking("AfkPlayer")){
 					// Starts the idle timeout only once, so repeated calls don't restart the
 					// countdown.
@@ -265,7 +265,7 @@ public class SharpShooterGameControl : NetGameControl,I_SoapEvent {
 	}
 
 	public void AfkPlayer(){
-		UnityEngine.Debug.Log ("DISCONNECTED");
+		Debug.Log ("DISCONNECTED");
 		final_Game = true;
 		ShowFinalScoreBoard ();
 	}
@@ -282,15 +282,15 @@ public class SharpShooterGameControl : NetGameControl,I_SoapEvent {
 		
 		shoots_to_view.RemoveAt( 0 );
 
-		UnityEngine.Debug.LogWarning( "DATA RECEIVED" );
+		Debug.LogWarning( "DATA RECEIVED" );
 
-		UnityEngine.Debug.LogError( shoots_to_view.Count );
+		Debug.LogError( shoots_to_view.Count );
 
-		UnityEngine.Debug.LogWarning( last_shoot_data.goalkeeper_catches_it );
-		UnityEngine.Debug.LogWarning( last_shoot_data.ball_destiny );
-		UnityEngine.Debug.LogWarning( last_shoot_data.gk_destiny );
-		UnityEngine.Debug.LogWarning( last_shoot_data.result );
-		UnityEngine.Debug.LogWarning( last_shoot_data.seconds_to_result );
+		Debug.LogWarning( last_shoot_data.goalkeeper_catches_it );
+		Debug.LogWarning( last_shoot_data.ball_destiny );
+		Debug.LogWarning( last_shoot_data.gk_destiny );
+		Debug.LogWarning( last_shoot_data.result );
+		Debug.LogWarning( last_shoot_data.seconds_to_result );
 
 		input_control.MimicShoot( next.velocity , next.effect_power , next.distx , next.height , next.result , next.seconds_to_result );
 
@@ -322,8 +322,8 @@ public class SharpShooterGameControl : NetGameControl,I_SoapEvent {
 			dest_bubble_index = 0;
 		}
 
-		UnityEngine.Debug.LogError( lv_index_probabilities[ pdata[1].GetPlayerPrecision() - 1 ] );
-		UnityEngine.Debug.LogError( lv_deviations[ pdata[1].GetPlayerPrecision() - 1 ] );
+		Debug.LogError( lv_index_probabilities[ pdata[1].GetPlayerPrecision() - 1 ] );
+		Debug.LogError( lv_deviations[ pdata[1].GetPlayerPrecision() - 1 ] );
 
 		input_control.CPUShootSimulation( rnd_effect , lv_max_effect_ammount[ pdata[1].GetPlayerTechnique() - 1 ] , cpu_max_y_anchor , lv_deviations[ pdata[1].GetPlayerPrecision() - 1 ] , targets_controller.GetTargetPosition( (Type_Target)dest_bubble_index ) );
 
@@ -349,7 +349,7 @@ public class SharpShooterGameControl : NetGameControl,I_SoapEvent {
 
 	public override void NotifyShootPerformed(Vector3 destiny , float velocity , Vector3 effect_power , float distx , float height ){
 		if( type_mode == Type_Mode.versus_net ){
-			UnityEngine.Debug.Log("AFK TIME CANCEL");
+			Debug.Log("AFK TIME CANCEL");
 			CancelInvoke("AfkPlayer");
 			timeOutTimer.StopAgain();
 			// Stores the shot's parameters now; ShootEnd adds the result and sends the full
@@ -395,10 +395,10 @@ public class SharpShooterGameControl : NetGameControl,I_SoapEvent {
 			last_shoot_data.seconds_to_result = seconds_to_result;
 			networkView.RPC( "RemoteShootData" , RPCMode.Others , last_shoot_data.Serialize() );
 		
-			UnityEngine.Debug.LogWarning( "----RESULT----" );
-			UnityEngine.Debug.LogWarning( last_shoot_data.result );
-			UnityEngine.Debug.LogWarning( last_shoot_data.seconds_to_result );
-			UnityEngine.Debug.LogWarning( "------------" );
+			Debug.LogWarning( "----RESULT----" );
+			Debug.LogWarning( last_shoot_data.result );
+			Debug.LogWarning( last_shoot_data.seconds_to_result );
+			Debug.LogWarning( "------------" );
 		}
 
 
@@ -439,7 +439,7 @@ public class SharpShooterGameControl : NetGameControl,I_SoapEvent {
 	/// Counts a shot with no result as out of field, so the turn still moves on.
 	/// </summary>
 	private void ShootLost(){
-		UnityEngine.Debug.LogError( "Shoot Lost" );
+		Debug.LogError( "Shoot Lost" );
 		ball_controller.IdleAnimation();
 		ShootEnd( Type_MGShoot_Result.out_of_field , 0 );
 	}
@@ -513,11 +513,11 @@ public class SharpShooterGameControl : NetGameControl,I_SoapEvent {
 			MasterServer.ipAddress = net_data.MS_ipAddress;
 			MasterServer.port = net_data.MS_port;
 			
-			UnityEngine.Debug.LogError( Network.InitializeServer( max_players_number , net_data.my_net_port , !Network.HavePublicAddress() ) );
+			Debug.LogError( Network.InitializeServer( max_players_number , net_data.my_net_port , !Network.HavePublicAddress() ) );
 			// Registered under the style-specific type name with precision_game_name as the game
 			// name; CheckHostList matches on both.
 			MasterServer.RegisterHost( GetGameName() , GameOptions.precision_game_name , string.Empty );
-			UnityEngine.Debug.LogError( Network.peerType );
+			Debug.LogError( Network.peerType );
 			net_status = Type_Net_Status.connecting_as_server;
 			Invoke( "WaitAsHostFinished" , GameOptions.seconds_waiting_as_host );
 			type_net_role = Type_Net_Role.client;
@@ -544,7 +544,7 @@ public class SharpShooterGameControl : NetGameControl,I_SoapEvent {
 	public void CheckHostList(){
 		MasterServer.RequestHostList( GetGameName() );
 		HostData[] data = MasterServer.PollHostList();
-		UnityEngine.Debug.LogError( data.Length );
+		Debug.LogError( data.Length );
 		if( data.Length > 0 ){
 			foreach( HostData currentHost in data){
 				// Joins only hosts with exactly one player, meaning a host still waiting for a
@@ -578,7 +578,7 @@ public class SharpShooterGameControl : NetGameControl,I_SoapEvent {
 	/// No rival joined in time: stops hosting and goes back to searching.
 	/// </summary>
 	public void WaitAsHostFinished(){
-		UnityEngine.Debug.LogError("waitashostfinished");
+		Debug.LogError("waitashostfinished");
 		// quit being a host
 		MasterServer.UnregisterHost();
 		Network.Disconnect();
@@ -597,7 +597,7 @@ public class SharpShooterGameControl : NetGameControl,I_SoapEvent {
 	
 	[RPC]
 	private void NotifyReadyD( byte[] data ){
-		UnityEngine.Debug.LogWarning( "Notify" );
+		Debug.LogWarning( "Notify" );
 		if( !net_game_started ){
 			net_game_started = true;
 		}
@@ -646,17 +646,17 @@ public class SharpShooterGameControl : NetGameControl,I_SoapEvent {
 	
 	private void OnDisconnectedFromServer( NetworkDisconnection info ) {
 		if( info == NetworkDisconnection.Disconnected ){
-			UnityEngine.Debug.LogWarning( "SERVER DISCONNECTED" );
+			Debug.LogWarning( "SERVER DISCONNECTED" );
 			if( net_game_started ){
-				UnityEngine.Debug.LogWarning( "SERVER DISCONNECTED" );
+				Debug.LogWarning( "SERVER DISCONNECTED" );
 				ShowFinalScoreBoard();
 			} else{
-				UnityEngine.Debug.LogWarning( "SERVER TO CLIENT MODE" );
+				Debug.LogWarning( "SERVER TO CLIENT MODE" );
 			}
 		}else if( info == NetworkDisconnection.LostConnection ){
-			UnityEngine.Debug.LogWarning( "CONNECTION LOST" );
+			Debug.LogWarning( "CONNECTION LOST" );
 		} else {
-			UnityEngine.Debug.LogWarning("Successfully disconnected from the server");
+			Debug.LogWarning("Successfully disconnected from the server");
 		}
 	}
 	
@@ -678,7 +678,7 @@ public class SharpShooterGameControl : NetGameControl,I_SoapEvent {
 	}
 	
 	private void OnPlayerDisconnected(){
-		UnityEngine.Debug.LogError( "Finish Game" );
+		Debug.LogError( "Finish Game" );
 	}
 
 	private void OnFailedToConnectToMasterServer( NetworkConnectionError info ) {

@@ -28,10 +28,9 @@ public class SkillInputController : MonoBehaviour
 		this.player_State = PlayerState.idle;
 		if (GameOptions.game_mode == Type_Mode.versus_local)
 		{
-			Type_SkillGame_Direction screenSide = this.screenSide;
-			if (screenSide != Type_SkillGame_Direction.LEFT)
+			if (this.screenSide != Type_SkillGame_Direction.LEFT)
 			{
-				if (screenSide == Type_SkillGame_Direction.RIGHT)
+				if (this.screenSide == Type_SkillGame_Direction.RIGHT)
 				{
 					// Integer division: on an odd width such as 1081, the right half starts at
 					// 540, so touches at x 540 can fall in both halves.
@@ -68,13 +67,13 @@ public class SkillInputController : MonoBehaviour
 				this.initial_position = touch.position;
 				// If the finger is still down when this fires, ShootTimeFinished can shoot before
 				// the touch ends.
-				base.Invoke("ShootTimeFinished", this.seconds_to_complete_shoot);
+				Invoke("ShootTimeFinished", this.seconds_to_complete_shoot);
 			}
 			if (this.screenWidth.isInRange(touch.position.x) && touch.phase == TouchPhase.Ended)
 			{
 				// CancelInvoke with no name cancels every pending Invoke on this component,
 				// including a queued performMessageShoot.
-				base.CancelInvoke();
+				CancelInvoke();
 				// Set before the distance check, so even a too-short swipe spends the turn until
 				// something resets the state.
 				this.player_State = PlayerState.wait;
@@ -84,7 +83,7 @@ public class SkillInputController : MonoBehaviour
 				}
 				else
 				{
-					UnityEngine.Debug.LogError("Can't shoot");
+					Debug.LogError("Can't shoot");
 				}
 			}
 		}
@@ -110,12 +109,12 @@ public class SkillInputController : MonoBehaviour
 		{
 			this.shooting = true;
 			this.initial_position = Input.mousePosition;
-			base.Invoke("ShootTimeFinished", this.seconds_to_complete_shoot);
+			Invoke("ShootTimeFinished", this.seconds_to_complete_shoot);
 			return;
 		}
 		if (this.shooting && Input.GetMouseButtonUp(0) && this.screenWidth.isInRange(Input.mousePosition.x))
 		{
-			base.CancelInvoke();
+			CancelInvoke();
 			this.player_State = PlayerState.wait;
 			if (Vector2.Distance(this.initial_position, Input.mousePosition) >= this.min_distance_to_shoot)
 			{
@@ -123,7 +122,7 @@ public class SkillInputController : MonoBehaviour
 			}
 			else
 			{
-				UnityEngine.Debug.LogError("Can't shoot");
+				Debug.LogError("Can't shoot");
 			}
 		}
 	}
@@ -141,10 +140,10 @@ public class SkillInputController : MonoBehaviour
 
 	public void ExecuteShoot()
 	{
-		// Reads the touch on this player's share of the screen; a positive x movement gives value
-		// 1, otherwise 0.
+		// Reads the touch on this player's share of the screen; a positive x movement kicks right,
+		// otherwise left.
 		Touch touch = Array.Find(Input.touches, t => this.screenWidth.isInRange(t.position.x));
-		Type_SkillGame_Direction kick_Direction = (Type_SkillGame_Direction)((!(touch.position.x - this.initial_position.x > 0f)) ? 0 : 1);
+		Type_SkillGame_Direction kick_Direction = (touch.position.x - this.initial_position.x > 0f) ? Type_SkillGame_Direction.RIGHT : Type_SkillGame_Direction.LEFT;
 		this.ballController.PerformShoot(kick_Direction);
 		this.shooting = false;
 	}
@@ -152,8 +151,8 @@ public class SkillInputController : MonoBehaviour
 	public void nextShot(Type_SkillGame_Direction side)
 	{
 		// skillLevel must be a valid index into both timing and failurePercent.
-		RangeFloat rangeFloat = this.playerStats.timing[this.playerConfig.skillLevel];
-		this.timeToShot = UnityEngine.Random.Range(rangeFloat.min, rangeFloat.max);
+		RangeFloat timing = this.playerStats.timing[this.playerConfig.skillLevel];
+		this.timeToShot = UnityEngine.Random.Range(timing.min, timing.max);
 		this.shotDirection = side;
 		this.hasShot = false;
 	}
@@ -167,8 +166,8 @@ public class SkillInputController : MonoBehaviour
 		{
 			// With failurePercent 0.2, about one call in five skips the kick but still counts as
 			// shot.
-			bool flag = UnityEngine.Random.value < this.playerStats.failurePercent[this.playerConfig.skillLevel];
-			if (!flag)
+			bool fails = UnityEngine.Random.value < this.playerStats.failurePercent[this.playerConfig.skillLevel];
+			if (!fails)
 			{
 				this.ballController.PerformShoot(this.shotDirection);
 			}
@@ -183,7 +182,7 @@ public class SkillInputController : MonoBehaviour
 		{
 			// hit_time is a delay in seconds from receiving the message; failed messages schedule
 			// nothing.
-			base.Invoke("performMessageShoot", message.hit_time);
+			Invoke("performMessageShoot", message.hit_time);
 		}
 	}
 
