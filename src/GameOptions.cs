@@ -153,7 +153,7 @@ public static class GameOptions
 
     public static void SetMenuToShowOnInit(Type_Menu_To_Load menu)
     {
-        GameOptions.menu_to_show_on_init = menu;
+        menu_to_show_on_init = menu;
     }
 
     public static void SetIdUser(int user)

@@ -27,48 +27,48 @@ public class SG_SoundsPlayer
 
 	public static void playErrorSound()
 	{
-		SG_SoundsPlayer.errorAudio.Play();
+		errorAudio.Play();
 	}
 
 	public static void playMultiplierSound()
 	{
-		SG_SoundsPlayer.multiplierAudio.Play();
+		multiplierAudio.Play();
 	}
 
 	public static void playBallReboundSound()
 	{
-		SG_SoundsPlayer.ballReboundAudio.Play();
+		ballReboundAudio.Play();
 	}
 
 	public static void playWrongSelectionSound()
 	{
-		SG_SoundsPlayer.wrongSelectionAudio.Play();
+		wrongSelectionAudio.Play();
 	}
 
 	public static void playBadTimingSound()
 	{
-		SG_SoundsPlayer.badTimingAudio.Play();
+		badTimingAudio.Play();
 	}
 
 	public static void playAverageTimingSound()
 	{
-		SG_SoundsPlayer.averageTimingAudio.Play();
+		averageTimingAudio.Play();
 	}
 
 	public static void playPerfectTimingSound()
 	{
-		SG_SoundsPlayer.perfectTimingAudio.Play();
+		perfectTimingAudio.Play();
 	}
 
 	public static void playKneeHitSound()
 	{
 		// Int Random.Range excludes the max, so every element can be picked; an empty array
 		// throws.
-		SG_SoundsPlayer.kneeHitAudio[UnityEngine.Random.Range(0, SG_SoundsPlayer.kneeHitAudio.Length)].Play();
+		kneeHitAudio[UnityEngine.Random.Range(0, kneeHitAudio.Length)].Play();
 	}
 
 	public static void playBallHitSound()
 	{
-		SG_SoundsPlayer.ballHitAudio[UnityEngine.Random.Range(0, SG_SoundsPlayer.ballHitAudio.Length)].Play();
+		ballHitAudio[UnityEngine.Random.Range(0, ballHitAudio.Length)].Play();
 	}
 }

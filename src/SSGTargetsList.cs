@@ -51,10 +51,10 @@ public class SSGTargetsList
 	
 	public string Serialize()
 	{
-		StringBuilder DepurdInfo = new StringBuilder();
+		StringBuilder builder = new StringBuilder();
 		
-		serializer.Serialize(XmlWriter.Create(DepurdInfo), this);
-		return DepurdInfo.ToString();
+		serializer.Serialize(XmlWriter.Create(builder), this);
+		return builder.ToString();
 	}
 	
 	public static SSGTargetsList Deserialize( string serializedData )
