@@ -9,13 +9,13 @@ public class SkillPointsTemplatesController : MonoBehaviour
 		// The enum value indexes templates, so the array order must match
 		// Type_SkillGame_Points_Template.
 		SkillPointsTemplate skillPointsTemplate = this.templates[(int)template];
-		Transform[] points2 = skillPointsTemplate.points;
-		startPoint.localPosition = this.templates[(int)template].startPoint.localPosition;
+		Transform[] template_points = skillPointsTemplate.points;
+		startPoint.localPosition = skillPointsTemplate.startPoint.localPosition;
 		// The template needs at least as many points as the target array; only local positions are
 		// copied.
 		for (int i = 0; i < points.Length; i++)
 		{
-			points[i].localPosition = points2[i].localPosition;
+			points[i].localPosition = template_points[i].localPosition;
 		}
 	}
 
