@@ -31,26 +31,26 @@ public static class AudioHandler {
 				music.clip = aclip;
 				music.loop = loop;
 				music.Play ();
-				areturn = music;
+				playing_source = music;
 			break;
 
 			case Type_Audio.narration:
 				voice.clip = aclip;
 				voice.loop = loop;
 				voice.Play ();
-				areturn = voice;
+				playing_source = voice;
 			break;
 
 			case Type_Audio.fxs:
-				areturn = PlayFX (aclip, loop);
+				playing_source = PlayFX (aclip, loop);
 			break;
 
 			default:
-				areturn = null;
+				playing_source = null;
 			break;
 		}
 
-		return areturn;
+		return playing_source;
 	}
 
 	public static void StopAllSounds(){
@@ -87,7 +87,7 @@ public static class AudioHandler {
 
 	private static bool found;
 
-	private static AudioSource areturn;
+	private static AudioSource playing_source;
 
 	/// <summary>
 	/// Round-robin pool: search idle sources from next_fx_slot to the end, then from 0. Example: 3
@@ -111,7 +111,7 @@ public static class AudioHandler {
 				// Next search starts after the chosen slot, wrapping to 0 past the end.
 				next_fx_slot = (i+1) % fxs.Length;
 
-				areturn = fxs[i];
+				playing_source = fxs[i];
 				break;
 			}
 		}
@@ -132,7 +132,7 @@ public static class AudioHandler {
 
 					next_fx_slot = (i+1) % fxs.Length;
 
-					areturn = fxs[i];
+					playing_source = fxs[i];
 					break;
 				}
 			}
@@ -146,11 +146,11 @@ public static class AudioHandler {
 			fxs [next_fx_slot].loop = loop;
 			fxs [next_fx_slot].Play ();
 
-			areturn = fxs[next_fx_slot];
+			playing_source = fxs[next_fx_slot];
 
 			next_fx_slot = (next_fx_slot+1) % fxs.Length;
 		}
 
-		return areturn;
+		return playing_source;
 	}
 }

@@ -843,11 +843,11 @@ public class MGControl : NetGKGameControl, I_SoapEvent
     public void CheckHostList()
     {
         MasterServer.RequestHostList(GetGameName());
-        HostData[] sgw = MasterServer.PollHostList();
-        Debug.LogError(sgw.Length);
-        if (sgw.Length > 0)
+        HostData[] hosts = MasterServer.PollHostList();
+        Debug.LogError(hosts.Length);
+        if (hosts.Length > 0)
         {
-            foreach (HostData hd in sgw)
+            foreach (HostData hd in hosts)
             {
                 // Only hosts of this game with exactly one connected player (the host alone) are
                 // joined, so a full match is never entered.

@@ -330,7 +330,6 @@ public class PowerShooterGameControl : NetGameControl, I_SoapEvent
 		if ( shoots_to_view.Count == 0){
 			Invoke("WaitForShootsSync", 0.5f);
 		}else{
-			PSGShootData psin = shoots_to_view[0] as PSGShootData;
 			PerformAutoShoot();
 		}
 	}
